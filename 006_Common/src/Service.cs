@@ -53,7 +53,7 @@ namespace Common
         }
         #endregion
 
-        private const string baseApiPath = "http://api.example";
+        private static readonly string baseApiPath = System.Configuration.ConfigurationManager.AppSettings["ApiPath"] ?? "http://api.example";
         private const string keyValue = "&key=YOUR_API_KEY";
 
         public static string G_Sub_Id = "17";
