@@ -32,6 +32,7 @@ namespace UCShiXunKeShi
                 {
                     lb_name1.Content = lessonname.Substring(0, 4);
                     lb_name2.Content = lessonname.Substring(4, lessonname.Length - 4);
+                    lb_name2.Visibility = Visibility.Visible;
                     imgBtnStart(width, heigth, 5, 16, image1);
                     imgLbSet(width, heigth, 1, 30, lb_name1);
                     imgLbSet(width, heigth, 1, 38, lb_name2);

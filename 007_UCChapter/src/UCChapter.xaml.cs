@@ -298,8 +298,8 @@ namespace UCChapter
                 m_lesall = value;
                 if (m_lesall != null && m_lesall.Count > 0)
                 {
-                    m_LesallList = m_lesall[0];
                     allpage = m_lesall.Count;
+                    m_LesallList = m_lesall[0];
                 }
                 else
                 {
