@@ -667,8 +667,7 @@ namespace Common
 
             web = web.Substring(1);
             string[] bbh1 = web.Split('.');
-            gVesion = gVesion.Substring(1);
-            string[] bbh2 = gVesion.Split('.');
+            string[] bbh2 = gVesion.Substring(1).Split('.');
 
             if ((bbh1 != null && bbh2 != null) && (bbh1.Length == 4 && bbh2.Length == 4))
             {

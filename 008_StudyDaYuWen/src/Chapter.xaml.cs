@@ -260,13 +260,13 @@ namespace StudyDaYuWen
             }
             m_filepath = pptpath;
             m_filename = pptname;
-            m_infilepath = Common.ComMethod.basePath + "pptfile\\" + M_CourseId+"\\"+ pptname;
-            m_outfilepath = Common.ComMethod.basePath + "pptfile\\" + M_CourseId + "\\descFile\\";
+            m_infilepath = ComMethod.basePath + "pptfile\\" + M_CourseId+"\\"+ pptname;
+            m_outfilepath = ComMethod.basePath + "pptfile\\" + M_CourseId + "\\descFile\\";
             if (type == "1") //打开本地文件
             {
                 m_configstr = ComMethod.basePath + "pptfile\\" + M_CourseId+ "\\config.ini";
                 m_oldname = Common.Service.IniReadValue("name", id+"name", m_configstr);
-                m_oldpath =Common.ComMethod.basePath + "pptfile\\" + M_CourseId + "\\" + m_oldname;
+                m_oldpath =ComMethod.basePath + "pptfile\\" + M_CourseId + "\\" + m_oldname;
                 if (!string.IsNullOrEmpty(m_oldname))
                 {
                     if (File.Exists(m_oldpath))
@@ -327,8 +327,8 @@ namespace StudyDaYuWen
 
                 if (File.Exists(m_infilepath))
                 {
-                    Common.ComMethod.IniWriteValue("version", id, version, Common.ComMethod.basePath + "pptfile\\" + M_CourseId + "\\config.ini");
-                    Common.ComMethod.IniWriteValue("name", id+"name", pptname, Common.ComMethod.basePath + "pptfile\\" + M_CourseId + "\\config.ini");
+                    ComMethod.IniWriteValue("version", id, version, ComMethod.basePath + "pptfile\\" + M_CourseId + "\\config.ini");
+                    ComMethod.IniWriteValue("name", id+"name", pptname, ComMethod.basePath + "pptfile\\" + M_CourseId + "\\config.ini");
                     uCChapter1.Lesid = id;
                     FrmMessage msg1 = new Common.FrmMessage(0, Common.MessageInfo.msg0003);
                     msg1.ShowDialog();
@@ -348,11 +348,11 @@ namespace StudyDaYuWen
             {
                 e.Cancel = true;
             }
-            if (!Directory.Exists(Common.ComMethod.basePath + "pptfile\\" + M_CourseId))
+            if (!Directory.Exists(ComMethod.basePath + "pptfile\\" + M_CourseId))
             {
-                Directory.CreateDirectory(Common.ComMethod.basePath + "pptfile\\" + M_CourseId);
+                Directory.CreateDirectory(ComMethod.basePath + "pptfile\\" + M_CourseId);
             }
-            string localfilepath = Common.ComMethod.basePath + "pptfile\\" + M_CourseId + "\\" + m_filename;
+            string localfilepath = ComMethod.basePath + "pptfile\\" + M_CourseId + "\\" + m_filename;
 
             try
             {
@@ -369,11 +369,11 @@ namespace StudyDaYuWen
         }
         private void openoldppt(object sender, DoWorkEventArgs e)
         {
-            Common.ComMethod.DescFile(m_oldpath, m_outfilepath + m_oldname);
+            ComMethod.DescFile(m_oldpath, m_outfilepath + m_oldname);
         }
         private void openppt(object sender, DoWorkEventArgs e)
         {
-            Common.ComMethod.DescFile(m_infilepath, m_outfilepath + m_filename);
+            ComMethod.DescFile(m_infilepath, m_outfilepath + m_filename);
         }
 
         private void image_return_MouseDown(object sender, MouseButtonEventArgs e)

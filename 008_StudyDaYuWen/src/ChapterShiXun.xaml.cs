@@ -15,7 +15,6 @@ using System.Net;
 using Common;
 using System.ComponentModel;
 using System.Windows.Threading;
-using WMPLib;
 using System.Windows.Forms;
 
 namespace StudyDaYuWen
