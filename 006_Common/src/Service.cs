@@ -157,6 +157,7 @@ namespace Common
                 }
                 StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.GetEncoding(encoding));
                 retString = reader.ReadToEnd();
+                response.Close();
 
             }
             catch (System.Exception)
