@@ -12,35 +12,23 @@ namespace Common
     {
         public static void EncryptFile(string inFile, string outFile, string key)
         {
-            using (DESCryptoServiceProvider des = new DESCryptoServiceProvider())
-            {
-                byte[] k = getKey(key);
-                transform(inFile, outFile, des.CreateEncryptor(k, k));
-            }
+            transform(inFile, outFile, key, true);
         }
 
         public static void DecryptFile(string inFile, string outFile, string key)
         {
-            using (DESCryptoServiceProvider des = new DESCryptoServiceProvider())
-            {
-                byte[] k = getKey(key);
-                transform(inFile, outFile, des.CreateDecryptor(k, k));
-            }
+            transform(inFile, outFile, key, false);
         }
 
-        private static byte[] getKey(string key)
+        private static void transform(string inFile, string outFile, string key, bool encrypt)
         {
             byte[] bytes = Encoding.UTF8.GetBytes(key);
             byte[] k = new byte[8];
             Array.Copy(bytes, k, Math.Min(bytes.Length, k.Length));
-            return k;
-        }
-
-        private static void transform(string inFile, string outFile, ICryptoTransform transform)
-        {
+            using (DESCryptoServiceProvider des = new DESCryptoServiceProvider())
             using (FileStream fin = File.OpenRead(inFile))
             using (FileStream fout = File.Create(outFile))
-            using (CryptoStream cs = new CryptoStream(fout, transform, CryptoStreamMode.Write))
+            using (CryptoStream cs = new CryptoStream(fout, encrypt ? des.CreateEncryptor(k, k) : des.CreateDecryptor(k, k), CryptoStreamMode.Write))
             {
                 fin.CopyTo(cs);
             }

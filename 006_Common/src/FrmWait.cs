@@ -9,11 +9,8 @@ namespace Common
     /// </summary>
     public class FrmWait : Window
     {
-        private BackgroundWorker m_worker;
-
         public FrmWait(BackgroundWorker worker)
         {
-            m_worker = worker;
             this.Title = Service.ProjectName;
             this.Width = 500;
             this.Height = 160;
@@ -27,10 +24,10 @@ namespace Common
             lb.HorizontalContentAlignment = HorizontalAlignment.Center;
             lb.VerticalContentAlignment = VerticalAlignment.Center;
             this.Content = lb;
-            m_worker.RunWorkerCompleted += delegate { this.Close(); };
+            worker.RunWorkerCompleted += delegate { this.Close(); };
             this.Loaded += delegate
             {
-                if (!m_worker.IsBusy)
+                if (!worker.IsBusy)
                 {
                     this.Close();
                 }
