@@ -115,8 +115,8 @@ namespace UCCourse
                     setTeachingBookDefault();
                     if (m_teachinginfo.Lib_Arr.Count >= nowpage)
                     {
-                        setTeachingBookResourceAndViseble(m_teachinginfo.Lib_Arr[nowpage-1]);//加载
                         saveImgToLocal(Service.G_DataALL.Oss_Url, m_teachinginfo.Lib_Arr[nowpage - 1]);//保存图片地址
+                        setTeachingBookResourceAndViseble(m_teachinginfo.Lib_Arr[nowpage-1]);//加载
                     }
                     lb_page.Content = nowpage;
                 }
@@ -486,8 +486,8 @@ namespace UCCourse
                 NowPage++;
                 setimage1source(Service.G_Type + "");
                 setTeachingBookDefault();
-                setTeachingBookResourceAndViseble(m_teachinginfo.Lib_Arr[NowPage - 1]);
                 saveImgToLocal(Service.G_DataALL.Oss_Url, m_teachinginfo.Lib_Arr[NowPage - 1]);
+                setTeachingBookResourceAndViseble(m_teachinginfo.Lib_Arr[NowPage - 1]);
 
             }
         }
@@ -502,8 +502,8 @@ namespace UCCourse
             //绘本
             setimage1source(Service.G_Type + "");
             setTeachingBookDefault();
-            setTeachingBookResourceAndViseble(m_teachinginfo.Lib_Arr[NowPage - 1]);
             saveImgToLocal(Service.G_DataALL.Oss_Url, m_teachinginfo.Lib_Arr[NowPage - 1]);
+            setTeachingBookResourceAndViseble(m_teachinginfo.Lib_Arr[NowPage - 1]);
         }
         /// <summary>
         /// 设置课程类型
@@ -894,9 +894,8 @@ namespace UCCourse
             saveName = savepath + "\\" + saveName;
             try
             {
-                WebClient client = new WebClient();
-
-                client.DownloadFile(url, saveName);
+                using (WebClient client = new WebClient())
+                    client.DownloadFile(url, saveName);
             }
             catch (Exception exp)
             {
