@@ -1,5 +1,7 @@
 using System;
 using System.ComponentModel;
+using System.IO;
+using System.Net;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
@@ -51,9 +53,27 @@ namespace UCData
         {
             return new BitmapImage(new Uri(basePath + path, UriKind.RelativeOrAbsolute));
         }
+        /// <summary>
+        /// 下载网络图片，下载不到时返回null
+        /// </summary>
         private static ImageSource getImageSourceByUrl(string path)
         {
-            return new BitmapImage(new Uri(path, UriKind.RelativeOrAbsolute));
+            try
+            {
+                BitmapImage img = new BitmapImage();
+                using (WebClient client = new WebClient())
+                {
+                    img.BeginInit();
+                    img.CacheOption = BitmapCacheOption.OnLoad;
+                    img.StreamSource = new MemoryStream(client.DownloadData(path));
+                    img.EndInit();
+                }
+                return img;
+            }
+            catch (Exception)
+            {
+                return null;
+            }
         }
     }
 }
