@@ -54,7 +54,7 @@ namespace Common
         /// <param name="e"></param>
         private void Window_SizeChanged(object sender, SizeChangedEventArgs e)
         {
-            img_ok.Source = getImageSourceByString("img/知道了.png");
+            img_ok.Source = getImageSourceByString("img/退出确定.png");
         }
 
         /// <summary>
