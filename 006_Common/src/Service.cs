@@ -7,6 +7,7 @@ using System.Runtime.InteropServices;
 using System.Security.Cryptography;
 using System.Text;
 using System.Text.RegularExpressions;
+using System.Web;
 
 using Microsoft.Win32;
 
@@ -203,11 +204,14 @@ namespace Common
                 string[] array = str.Split(',');
                 if (array.Count() >= 3)
                 {
-                    string[] array1 = array[2].Split(':');
-                    string suff = array1[1].ToString();
+                    string suff = array[2].Substring(array[2].IndexOf(':') + 1);
                     suff = suff.Replace("\"", "");
                     suff = suff.Replace("}", "");
-                    return UnicodeToString(suff);
+                    if (Regex.IsMatch(suff, @"^(\\u[0-9a-fA-F]{4})*(\\(u[0-9a-fA-F]{0,3})?)?$"))//整段\uXXXX编码，末尾可能被截断
+                    {
+                        return UnicodeToString(suff);
+                    }
+                    return uncode(suff);//明文或部分编码的提示信息
                 }
              
             }
@@ -226,8 +230,7 @@ namespace Common
                 string[] array = str.Split(',');
                 if (array.Count() >= 2)
                 {
-                    string[] array1 = array[1].Split(':');
-                    string suff = array1[1].ToString();
+                    string suff = array[1].Substring(array[1].IndexOf(':') + 1);
                     suff = suff.Replace("\"", "");
                     suff = suff.Replace("}", "");
                     return suff;
@@ -268,7 +271,7 @@ namespace Common
         public static string uncode(string  str)
         {
             string outstr = "";
-            Regex reg = new Regex("(?i)//u([0-9a-f]{4})");
+            Regex reg = new Regex("(?i)\\\\u([0-9a-f]{4})");
             outstr = reg.Replace(str, delegate(Match m1)
             {
                 return ((char)Convert.ToInt32(m1.Groups[1].Value, 16)).ToString();
@@ -310,7 +313,7 @@ namespace Common
 
             lst.Add(obj); lst.Add(obj2); lst.Add(obj3); lst.Add(obj4); 
             string sign = getCheckCode(lst);
-            string postData = "{\"sub_id\": \"" + sub_id + "\",\"username\": \"" + username + "\",\"password\": \"" + password + "\",\"sign\": \"" + sign + "\"}";
+            string postData = "{\"sub_id\": \"" + sub_id + "\",\"username\": \"" + HttpUtility.JavaScriptStringEncode(username) + "\",\"password\": \"" + HttpUtility.JavaScriptStringEncode(password) + "\",\"sign\": \"" + sign + "\"}";
           
             return pubService(sPostURL, postData);
         }
@@ -331,7 +334,7 @@ namespace Common
 
             lst.Add(obj); lst.Add(obj2); lst.Add(obj3); lst.Add(obj4); 
             string sign = getCheckCode(lst);
-            string postData = "{\"token\": \"" + token + "\",\"newpass\": \"" + newpass + "\",\"password\": \"" + password + "\",\"sign\": \"" + sign + "\"}";
+            string postData = "{\"token\": \"" + token + "\",\"newpass\": \"" + HttpUtility.JavaScriptStringEncode(newpass) + "\",\"password\": \"" + HttpUtility.JavaScriptStringEncode(password) + "\",\"sign\": \"" + sign + "\"}";
 
             return pubService(sPostURL, postData);
         }
@@ -512,7 +515,7 @@ namespace Common
 
             lst.Add(obj); lst.Add(obj2); lst.Add(obj2_1); lst.Add(obj3); lst.Add(obj4); lst.Add(obj5); lst.Add(obj6);
             string sign = getCheckCode(lst);
-            string postData = "{\"type\": \"" + type + "\",\"msgId\": \"" + msgId + "\",\"title\": \"" + title + "\",\"token\": \"" + token + "\",\"mobile\": \"" + mobile + "\",\"content\": \"" + content + "\",\"sign\": \"" + sign + "\"}";
+            string postData = "{\"type\": \"" + type + "\",\"msgId\": \"" + msgId + "\",\"title\": \"" + HttpUtility.JavaScriptStringEncode(title) + "\",\"token\": \"" + token + "\",\"mobile\": \"" + HttpUtility.JavaScriptStringEncode(mobile) + "\",\"content\": \"" + HttpUtility.JavaScriptStringEncode(content) + "\",\"sign\": \"" + sign + "\"}";
 
             return pubService(sPostURL, postData);
         }
@@ -575,7 +578,7 @@ namespace Common
            
             lst.Add(obj); lst.Add(obj2); lst.Add(obj3); lst.Add(obj4); lst.Add(obj5); lst.Add(obj6);
             string sign = getCheckCode(lst);
-            string postData = "{\"token\": \"" + token + "\",\"pid\": \"" + pid + "\",\"search\": \"" + search + "\",\"requment\": \"" + requment + "\",\"sort\": \"" + sort + "\",\"sign\": \"" + sign + "\"}";
+            string postData = "{\"token\": \"" + token + "\",\"pid\": \"" + pid + "\",\"search\": \"" + HttpUtility.JavaScriptStringEncode(search) + "\",\"requment\": \"" + requment + "\",\"sort\": \"" + sort + "\",\"sign\": \"" + sign + "\"}";
 
             return pubService(sPostURL, postData);
         }
@@ -592,11 +595,13 @@ namespace Common
             {
                 File.Delete(tempFile); //存在则删除
             }
+            FileStream fs = null;
+            HttpWebResponse response = null;
             try
             {
-                FileStream fs = new FileStream(tempFile, FileMode.Append, FileAccess.Write, FileShare.ReadWrite);
+                fs = new FileStream(tempFile, FileMode.Append, FileAccess.Write, FileShare.ReadWrite);
                 HttpWebRequest request = WebRequest.Create(url) as HttpWebRequest;
-                HttpWebResponse response = request.GetResponse() as HttpWebResponse;
+                response = request.GetResponse() as HttpWebResponse;
                 Stream stream = response.GetResponseStream();
                 byte[] buffer = new byte[1024];
 
@@ -612,6 +617,11 @@ namespace Common
                 return true;
             }
             catch (System.Exception) { return false; }
+            finally
+            {
+                if (fs != null) fs.Close();
+                if (response != null) response.Close();
+            }
         }
         #endregion
 

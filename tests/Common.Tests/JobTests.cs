@@ -142,6 +142,7 @@ namespace Common.Tests
             Assert.Equal(2, list.Resou_List.Count);
             resourcedetaildata found = js.Deserialize<resourcedetailreturn>(Service.get_ResourceList(token, pid, "行书", "1", "1").Msg).Data;
             studyresource file = Assert.Single(found.Resou_List);
+            Assert.Empty(js.Deserialize<resourcedetailreturn>(Service.get_ResourceList(token, pid, "\"行书\"", "1", "1").Msg).Data.Resou_List);
 
             string path = Path.Combine(TempDir(), file.Resou_Name + "." + file.File_Ext);
             Assert.True(Service.HttpDownload(index.Oss_Url + "/" + file.File_Url + file.File_Name, path));
@@ -181,26 +182,26 @@ namespace Common.Tests
             Assert.Equal("1", js.Deserialize<statusChangeinfo>(saved.Msg).Status);
             question mine = History(token)[0];
             Assert.Equal("视频卡顿", mine.Title);
-            Service.Post_SaveReturnDetail("2", mine.ID, "", token, "", "换了网络仍然卡顿。");
+            Service.Post_SaveReturnDetail("2", mine.ID, "", token, "", "换了网络仍然\"卡顿\"\\");
             historyreturn reply = Detail(token, mine.ID).Get_Has_Many.Single();
             Assert.Equal("2", reply.Status);
-            Assert.Equal("换了网络仍然卡顿。", reply.Rec_content);
+            Assert.Equal("换了网络仍然\"卡顿\"\\", reply.Rec_content);
         }
 
         [Fact]
         public void ChangePassword_WrongOldRefusedThenNewOneLogsIn()
         {
             string token = Token();
-            Assert.Equal("1110", Service.EditPassWord(token, "654321", "wrong").Error_Code);
+            Assert.Equal("1110", Service.EditPassWord(token, "65\"43\\21", "wrong").Error_Code);
             try
             {
-                baseinfo changed = Service.EditPassWord(token, "654321", "123456");
+                baseinfo changed = Service.EditPassWord(token, "65\"43\\21", "123456");
                 Assert.Equal("1", js.Deserialize<baseinfo>(changed.Msg).Status);
-                Assert.Equal("1", Service.Post_LoginIn("teacher", "654321", Service.G_Sub_Id).Status);
+                Assert.Equal("1", Service.Post_LoginIn("teacher", "65\"43\\21", Service.G_Sub_Id).Status);
             }
             finally
             {
-                Service.EditPassWord(token, "123456", "654321");
+                Service.EditPassWord(token, "123456", "65\"43\\21");
             }
         }
 

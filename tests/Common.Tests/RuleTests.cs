@@ -1,4 +1,7 @@
 using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Text;
 using Common;
 using Xunit;
 
@@ -32,6 +35,42 @@ namespace Common.Tests
         {
             Assert.Equal("签名错误", Service.UnicodeToString("\\u7b7e\\u540d\\u9519\\u8bef"));
             Assert.Equal("中", Service.UnicodeToString("\\u4e2d\\u65"));
+        }
+
+        /// <summary>
+        /// Posts through pubService to a listener that answers the given body.
+        /// </summary>
+        private static baseinfo Answer(string body)
+        {
+            HttpListener listener = new HttpListener();
+            listener.Prefixes.Add("http://127.0.0.1:18082/");
+            listener.Start();
+            listener.BeginGetContext(ar =>
+            {
+                HttpListenerContext context = listener.EndGetContext(ar);
+                byte[] bytes = Encoding.UTF8.GetBytes(body);
+                context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                context.Response.Close();
+            }, null);
+            try
+            {
+                return Service.pubService("http://127.0.0.1:18082/api/front/login", "{}");
+            }
+            finally
+            {
+                listener.Close();
+            }
+        }
+
+        [Fact]
+        public void PubService_ErrorMessageEscapedCutPlainOrMixed()
+        {
+            Assert.Equal("账号或密码错误", Answer("{\"status\":0,\"error_code\":\"1001\",\"msg\":\"账号或密码错误\"}").Msg);
+            Assert.Equal("sign错误", Answer("{\"status\":0,\"error_code\":\"1002\",\"msg\":\"sign\\u9519\\u8bef\"}").Msg);
+            baseinfo cut = Answer("{\"status\":0,\"error_code\":\"1007\",\"msg\":\"" + string.Concat(Enumerable.Repeat("\\u8d26", 12)) + "\"}");
+            Assert.Equal("1007", cut.Error_Code);
+            Assert.Equal(new string('账', 10), cut.Msg);
+            Assert.Equal("0", Answer("{\"status\":0,\"msg\":\"账号,密码错误\",\"error_code\":\"1001\"}").Status);
         }
 
         [Fact]
