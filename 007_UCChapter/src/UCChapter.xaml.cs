@@ -296,6 +296,7 @@ namespace UCChapter
             set
             {
                 m_lesall = value;
+                NowPage = 1;
                 if (m_lesall != null && m_lesall.Count > 0)
                 {
                     allpage = m_lesall.Count;
