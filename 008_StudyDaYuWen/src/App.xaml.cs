@@ -13,6 +13,8 @@ namespace StudyDaYuWen
     {
         private void Application_Startup(object sender, StartupEventArgs e)
         {
+            //图片和下载的文件都在程序目录下，从别的目录启动时也一样
+            System.Environment.CurrentDirectory = System.AppDomain.CurrentDomain.BaseDirectory;
             //检查版本时关闭提示框不退出程序
             this.ShutdownMode = ShutdownMode.OnExplicitShutdown;
             if (update())
