@@ -89,6 +89,7 @@ namespace StudyDaYuWen
         
         void Timer_Tick(object sender, EventArgs e)
         {
+            _timer.Stop();
             List<sysMessage> lists_sysmessage = new List<sysMessage>();
             baseinfo binfo = Service.Post_SysMessageList(Service.G_token);
             if (binfo != null && binfo.Status == "1")
@@ -127,7 +128,6 @@ namespace StudyDaYuWen
                     } 
                 }
             }
-            _timer.Stop();
         }
         #region//通过书本id获取对应的课本信息
         Common.teachbookall getTeachBookAll(string bookid)
