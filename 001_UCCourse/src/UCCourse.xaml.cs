@@ -901,6 +901,7 @@ namespace UCCourse
             {
                 FrmMessage mes = new FrmMessage(2, exp.Message);
                 mes.ShowDialog();
+                return string.Empty;
             }
 
             return saveName;

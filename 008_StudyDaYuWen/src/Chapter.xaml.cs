@@ -219,6 +219,7 @@ namespace StudyDaYuWen
         }
         private void Timer_Tick(object sender, EventArgs e)
         {
+            _timer.Stop();
             List<sysMessage> msglist = new List<sysMessage>();
             baseinfo returninfo = Common.Service.Post_SysMessageList(Common.Service.G_token);
             if (returninfo != null && returninfo.Status == "1")
@@ -240,7 +241,6 @@ namespace StudyDaYuWen
             {
                 img_newmessage.Visibility = System.Windows.Visibility.Visible;
             }
-            _timer.Stop();
         }
         /// <summary>
         /// 打开ppt文件
@@ -267,7 +267,7 @@ namespace StudyDaYuWen
                 m_configstr = ComMethod.basePath + "pptfile\\" + M_CourseId+ "\\config.ini";
                 m_oldname = Common.Service.IniReadValue("name", id+"name", m_configstr);
                 m_oldpath =ComMethod.basePath + "pptfile\\" + M_CourseId + "\\" + m_oldname;
-                if (!string.IsNullOrEmpty(m_oldname))
+                if (!string.IsNullOrEmpty(m_oldname) && File.Exists(m_oldpath))
                 {
                     if (File.Exists(m_oldpath))
                     {
@@ -356,8 +356,8 @@ namespace StudyDaYuWen
 
             try
             {
-                WebClient myWebClient = new WebClient();
-                myWebClient.DownloadFile(Common.Service.G_Oss_Url + m_filepath, localfilepath);
+                using (WebClient myWebClient = new WebClient())
+                    myWebClient.DownloadFile(Common.Service.G_Oss_Url + m_filepath, localfilepath);
             }
             catch
             {

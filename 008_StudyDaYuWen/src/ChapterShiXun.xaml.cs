@@ -304,6 +304,7 @@ namespace StudyDaYuWen
 
         private void Timer_Tick(object sender, EventArgs e)
         {
+            _timer.Stop();
             List<sysMessage> list = new List<sysMessage>();
             baseinfo bf = Service.Post_SysMessageList(Service.G_token);
             if (bf != null)
@@ -329,7 +330,6 @@ namespace StudyDaYuWen
             {
                 img_newmessage.Visibility = Visibility.Visible;
             }
-            _timer.Stop();
         }
         /// <summary>
         /// 开课播放
@@ -354,7 +354,7 @@ namespace StudyDaYuWen
             m_oldpath = ComMethod.basePath + "shixun\\" + M_CourseId + "\\" + m_oldname;
             if (type == "1")
             {
-                if (!string.IsNullOrEmpty(m_oldname))
+                if (!string.IsNullOrEmpty(m_oldname) && File.Exists(m_oldpath))
                 {
                     if (File.Exists(m_oldpath))
                     {

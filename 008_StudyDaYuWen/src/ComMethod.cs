@@ -475,13 +475,14 @@ namespace StudyDaYuWen
                 {
                     return string.Empty;
                 }
-                WebClient wc = new WebClient();
-                wc.DownloadFile(url, saveName);
+                using (WebClient wc = new WebClient())
+                    wc.DownloadFile(url, saveName);
             }
             catch (Exception ex)
             {
                 FrmMessage fm = new FrmMessage(MessageType.Error, ex.Message);
                 fm.ShowDialog();
+                return string.Empty;
             }
             return saveName;
         }
@@ -535,13 +536,14 @@ namespace StudyDaYuWen
                 {
                     return string.Empty;
                 }
-                WebClient wc = new WebClient();
-                wc.DownloadFile(url, ComMethod.basePath + "pdffile\\" + name);
+                using (WebClient wc = new WebClient())
+                    wc.DownloadFile(url, ComMethod.basePath + "pdffile\\" + name);
             }
             catch (Exception ex)
             {
                 FrmMessage fm = new FrmMessage(MessageType.Error, ex.Message);
                 fm.ShowDialog();
+                return string.Empty;
             }
             #endregion
             return ComMethod.basePath + "pdffile\\" + name;

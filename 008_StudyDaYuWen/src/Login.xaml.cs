@@ -236,6 +236,12 @@ namespace StudyDaYuWen
                                 }
                                 ComMethod.saveImgToLocal(Service.G_DataALL.Oss_Url, Service.G_Licateall[0].Lib_Arr[0]);
                             }
+                            else
+                            {
+                                FrmMessage frmFrmMessage = new FrmMessage(1, MessageInfo.msg9003);
+                                frmFrmMessage.ShowDialog();
+                                return false;
+                            }
                         }
                         else
                         {
@@ -302,6 +308,8 @@ namespace StudyDaYuWen
 
         private void pswBox_LostFocus(object sender, RoutedEventArgs e)
         {
+            if (pswBox.Password != string.Empty)
+                return;
             txt_note.Visibility = System.Windows.Visibility.Visible;
             txt_note.Text = "请输入密码";
         }
