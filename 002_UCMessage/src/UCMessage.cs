@@ -772,7 +772,7 @@ namespace UCMessage
                 this.lb_bitian2.Visibility = System.Windows.Visibility.Visible;
                 this.lb_bitian3.Visibility = System.Windows.Visibility.Visible;
                 this.lb_bitian4.Visibility = System.Windows.Visibility.Visible;
-                this.img_newreturn.Visibility = System.Windows.Visibility.Visible;
+                this.img_newreturn.Visibility = m_newreturn ? System.Windows.Visibility.Visible : System.Windows.Visibility.Hidden;
                 this.image_suggest.Visibility = System.Windows.Visibility.Hidden;
                 this.listView2.Visibility = System.Windows.Visibility.Hidden;
                 this.lb_tag1.Visibility = System.Windows.Visibility.Hidden;
