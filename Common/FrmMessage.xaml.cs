@@ -26,11 +26,7 @@ namespace Common
         /// </summary>
         private static string[] colors = { "#3A9A3A", "#F48F19", "#E0312B" };
 
-        public FrmMessage(MessageType type, string msg) : this((int)type, msg)
-        {
-        }
-
-        public FrmMessage(int type, string msg)
+        public FrmMessage(MessageType type, string msg)
         {
             InitializeComponent();
             this.Title = Service.ProjectName;
@@ -42,7 +38,7 @@ namespace Common
             img_ok.Source = getImageSourceByString("img/知道了.png");
             txt_msg.Text = msg;
             BrushConverter bc = new BrushConverter();
-            lb2.Foreground = (Brush)bc.ConvertFromString(colors[type]);
+            lb2.Foreground = (Brush)bc.ConvertFromString(colors[(int)type]);
 
             Position.setImageBtn(242, 74, 287, 267, img_ok);
             Position.setLableBtn(36, 782, 160, 18, 60, lb2);

@@ -40,13 +40,13 @@ namespace StudyDaYuWen
             if (data == null || data.Data == null || string.IsNullOrEmpty(data.Data.version) || !Service.NeedUpdate(data.Data.version))
                 return false;
 
-            FrmMessage msg = new FrmMessage(0, "发现新版本" + data.Data.version + "，点击知道了开始下载更新！");
+            FrmMessage msg = new FrmMessage(MessageType.Success, "发现新版本" + data.Data.version + "，点击知道了开始下载更新！");
             msg.ShowDialog();
             string setup = ComMethod.basePath + Path.GetFileName(data.Data.downUrl);
             File.Delete(setup);
             if (!Service.HttpDownload(data.Data.downUrl, setup))
             {
-                msg = new FrmMessage(1, MessageInfo.msg0002);
+                msg = new FrmMessage(MessageType.Warning, MessageInfo.msg0002);
                 msg.ShowDialog();
                 return false;
             }

@@ -234,7 +234,7 @@ namespace StudyDaYuWen
             }
             else if (returninfo != null && returninfo.Status == "0")
             {
-                Common.FrmMessage msg = new Common.FrmMessage(1, returninfo.Msg);
+                Common.FrmMessage msg = new Common.FrmMessage(MessageType.Warning, returninfo.Msg);
                 msg.ShowDialog();
             }
             if (msglist != null && msglist.Count > 0)
@@ -254,7 +254,7 @@ namespace StudyDaYuWen
         {
             if (string.IsNullOrEmpty(pptname))
             {
-                FrmMessage msg = new Common.FrmMessage(1, Common.MessageInfo.msg9002);
+                FrmMessage msg = new Common.FrmMessage(MessageType.Warning, Common.MessageInfo.msg9002);
                 msg.ShowDialog();
                 return;
             }
@@ -311,7 +311,7 @@ namespace StudyDaYuWen
                 }
                 else
                 {
-                    FrmMessage msg1 = new Common.FrmMessage(1, Common.MessageInfo.msg0001);
+                    FrmMessage msg1 = new Common.FrmMessage(MessageType.Warning, Common.MessageInfo.msg0001);
                     msg1.ShowDialog();
                 }
             }
@@ -330,13 +330,13 @@ namespace StudyDaYuWen
                     ComMethod.IniWriteValue("version", id, version, ComMethod.basePath + "pptfile\\" + M_CourseId + "\\config.ini");
                     ComMethod.IniWriteValue("name", id+"name", pptname, ComMethod.basePath + "pptfile\\" + M_CourseId + "\\config.ini");
                     uCChapter1.Lesid = id;
-                    FrmMessage msg1 = new Common.FrmMessage(0, Common.MessageInfo.msg0003);
+                    FrmMessage msg1 = new Common.FrmMessage(MessageType.Success, Common.MessageInfo.msg0003);
                     msg1.ShowDialog();
 
                 }
                 else
                 {
-                    FrmMessage msg1 = new Common.FrmMessage(1, Common.MessageInfo.msg0002);
+                    FrmMessage msg1 = new Common.FrmMessage(MessageType.Warning, Common.MessageInfo.msg0002);
                     msg1.ShowDialog();
                 }
             }

@@ -321,7 +321,7 @@ namespace StudyDaYuWen
                 }
                 else if (bf.Status == "0")
                 {
-                    FrmMessage fm = new FrmMessage(1, bf.Msg);
+                    FrmMessage fm = new FrmMessage(MessageType.Warning, bf.Msg);
                     fm.ShowDialog();
                 }
             }
@@ -342,7 +342,7 @@ namespace StudyDaYuWen
             m_filename = pptname;
             if (string.IsNullOrEmpty(pptname))
             {
-                FrmMessage fm1 = new FrmMessage(1, MessageInfo.msg9002);
+                FrmMessage fm1 = new FrmMessage(MessageType.Warning, MessageInfo.msg9002);
                 fm1.ShowDialog();
                 return;
             }
@@ -465,12 +465,12 @@ namespace StudyDaYuWen
                 fw.ShowDialog();//等待提示框
                 if (File.Exists(m_pdfselectpath))
                 {
-                    FrmMessage fm = new FrmMessage(1, MessageInfo.msg0005);
+                    FrmMessage fm = new FrmMessage(MessageType.Warning, MessageInfo.msg0005);
                     fm.ShowDialog();
                 }
                 else
                 {
-                    FrmMessage fm = new FrmMessage(1, MessageInfo.msg0002);
+                    FrmMessage fm = new FrmMessage(MessageType.Warning, MessageInfo.msg0002);
                     fm.ShowDialog();
                 }
             }
@@ -490,12 +490,12 @@ namespace StudyDaYuWen
                     ComMethod.IniWriteValue("version", id, version, ComMethod.basePath + "shixun\\" + M_CourseId + "\\config.ini");
                     ComMethod.IniWriteValue("name", id + "name", pptname, ComMethod.basePath + "shixun\\" + M_CourseId + "\\config.ini");
                     this.uCShiXunChapter1.Lesid = id;
-                    FrmMessage fm = new FrmMessage(1, MessageInfo.msg0004);
+                    FrmMessage fm = new FrmMessage(MessageType.Warning, MessageInfo.msg0004);
                     fm.ShowDialog();
                 }
                 else
                 {
-                    FrmMessage fm = new FrmMessage(1, MessageInfo.msg0002);
+                    FrmMessage fm = new FrmMessage(MessageType.Warning, MessageInfo.msg0002);
                     fm.ShowDialog();
                 }
             }

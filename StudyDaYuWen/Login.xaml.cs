@@ -121,13 +121,13 @@ namespace StudyDaYuWen
             string password = pswBox.Password.Trim();
             if (string.IsNullOrEmpty(username) || username == "请输入账号")
             {
-                FrmMessage frm = new FrmMessage(1, MessageInfo.msg1001);
+                FrmMessage frm = new FrmMessage(MessageType.Warning, MessageInfo.msg1001);
                 frm.ShowDialog();
                 return false;
             }
             if (string.IsNullOrEmpty(password) || password == "请输入密码")
             {
-                FrmMessage frm = new FrmMessage(1, MessageInfo.msg1002);
+                FrmMessage frm = new FrmMessage(MessageType.Warning, MessageInfo.msg1002);
                 frm.ShowDialog();
                 return false;
             }
@@ -135,7 +135,7 @@ namespace StudyDaYuWen
             baseinfo data = Service.Post_LoginIn(username, password, Service.G_Sub_Id);
             if (data == null)
             {
-                FrmMessage frm = new FrmMessage(1, MessageInfo.msg9001);
+                FrmMessage frm = new FrmMessage(MessageType.Warning, MessageInfo.msg9001);
                 frm.ShowDialog();
                 return false;
             }
@@ -146,7 +146,7 @@ namespace StudyDaYuWen
                     baseinfo caidata = Service.get_ProjectPhone(Service.G_Sub_Id);
                     if (caidata == null)
                     {
-                        FrmMessage frm = new FrmMessage(1, MessageInfo.msg9001);
+                        FrmMessage frm = new FrmMessage(MessageType.Warning, MessageInfo.msg9001);
                         frm.ShowDialog();
                         return false;
                     }
@@ -166,7 +166,7 @@ namespace StudyDaYuWen
 
                 if (!string.IsNullOrEmpty(data.Msg))
                 {
-                    FrmMessage frm = new FrmMessage(1, data.Msg);
+                    FrmMessage frm = new FrmMessage(MessageType.Warning, data.Msg);
                     frm.ShowDialog();
                     return false;
                 }
@@ -177,13 +177,13 @@ namespace StudyDaYuWen
             baseinfo info = js.Deserialize<baseinfo>(data.Msg);
             if (info == null)
             {
-                FrmMessage frm = new FrmMessage(1, MessageInfo.msg9001);
+                FrmMessage frm = new FrmMessage(MessageType.Warning, MessageInfo.msg9001);
                 frm.ShowDialog();
                 return false;
             }
             if (info.Status == "0")
             {
-                FrmMessage frm = new FrmMessage(2, info.Msg);
+                FrmMessage frm = new FrmMessage(MessageType.Error, info.Msg);
                 frm.ShowDialog();
                 return false;
 
@@ -193,13 +193,13 @@ namespace StudyDaYuWen
                 LoginInfo login = js.Deserialize<LoginInfo>(data.Msg);
                 if (login == null)
                 {
-                    FrmMessage frm = new FrmMessage(2, MessageInfo.msg9001);
+                    FrmMessage frm = new FrmMessage(MessageType.Error, MessageInfo.msg9001);
                     frm.ShowDialog();
                     return false;
                 }
                 if (login.Status == "0")
                 {
-                    FrmMessage frm = new FrmMessage(2, login.Msg);
+                    FrmMessage frm = new FrmMessage(MessageType.Error, login.Msg);
                     frm.ShowDialog();
                     return false;
                 }
@@ -224,13 +224,13 @@ namespace StudyDaYuWen
                                 //首页加载出错
                                 if (!(Service.G_Licateall.Count > 0))
                                 {
-                                    FrmMessage frmFrmMessage = new FrmMessage(1, MessageInfo.msg9003);
+                                    FrmMessage frmFrmMessage = new FrmMessage(MessageType.Warning, MessageInfo.msg9003);
                                     frmFrmMessage.ShowDialog();
                                     return false;
                                 }
                                 if (!(Service.G_Licateall[0].Lib_Arr.Count > 0))
                                 {
-                                    FrmMessage frmFrmMessage = new FrmMessage(1, MessageInfo.msg9004);
+                                    FrmMessage frmFrmMessage = new FrmMessage(MessageType.Warning, MessageInfo.msg9004);
                                     frmFrmMessage.ShowDialog();
                                     return false;
                                 }
@@ -238,21 +238,21 @@ namespace StudyDaYuWen
                             }
                             else
                             {
-                                FrmMessage frmFrmMessage = new FrmMessage(1, MessageInfo.msg9003);
+                                FrmMessage frmFrmMessage = new FrmMessage(MessageType.Warning, MessageInfo.msg9003);
                                 frmFrmMessage.ShowDialog();
                                 return false;
                             }
                         }
                         else
                         {
-                            FrmMessage frm = new FrmMessage(1, MessageInfo.msg9001);
+                            FrmMessage frm = new FrmMessage(MessageType.Warning, MessageInfo.msg9001);
                             frm.ShowDialog();
                             return false;
                         }
                     }
                     else
                     {
-                        FrmMessage frm = new FrmMessage(1, MessageInfo.msg9001);
+                        FrmMessage frm = new FrmMessage(MessageType.Warning, MessageInfo.msg9001);
                         frm.ShowDialog();
                         return false;
                     }
@@ -260,7 +260,7 @@ namespace StudyDaYuWen
             }
             else
             {
-                FrmMessage frm = new FrmMessage(1, MessageInfo.msg9001);
+                FrmMessage frm = new FrmMessage(MessageType.Warning, MessageInfo.msg9001);
                 frm.ShowDialog();
                 return false;
             }
@@ -324,7 +324,7 @@ namespace StudyDaYuWen
             baseinfo caidata = Service.get_ProjectPhone(Service.G_Sub_Id);
             if (caidata == null || caidata.Status != "1")
             {
-                FrmMessage frm = new FrmMessage(1, MessageInfo.msg9001);
+                FrmMessage frm = new FrmMessage(MessageType.Warning, MessageInfo.msg9001);
                 frm.ShowDialog();
                 return;
             }

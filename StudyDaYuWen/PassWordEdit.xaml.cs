@@ -101,17 +101,17 @@ namespace StudyDaYuWen
         {
             if (string.IsNullOrEmpty(psd_old.Password))
             {
-                FrmMessage frmFrmMessage = new FrmMessage(1, MessageInfo.msg1012);
+                FrmMessage frmFrmMessage = new FrmMessage(MessageType.Warning, MessageInfo.msg1012);
                 frmFrmMessage.ShowDialog();
             }
             else if (psd_new1.Password != psd_new2.Password)
             {
-                FrmMessage frmFrmMessage = new FrmMessage(1, MessageInfo.msg1010);
+                FrmMessage frmFrmMessage = new FrmMessage(MessageType.Warning, MessageInfo.msg1010);
                 frmFrmMessage.ShowDialog();
             }
             else if (psd_new1.Password.Length < 6 || psd_new2.Password.Length < 6)
             {
-                FrmMessage frmFrmMessage = new FrmMessage(1, MessageInfo.msg1009);
+                FrmMessage frmFrmMessage = new FrmMessage(MessageType.Warning, MessageInfo.msg1009);
                 frmFrmMessage.ShowDialog();
             }
             else
@@ -127,7 +127,7 @@ namespace StudyDaYuWen
                         {
                             if (info.Status == "1")
                             {
-                                FrmMessage frmFrmMessage = new FrmMessage(1, MessageInfo.msg1011);
+                                FrmMessage frmFrmMessage = new FrmMessage(MessageType.Warning, MessageInfo.msg1011);
                                 frmFrmMessage.ShowDialog();
                                 this.Close();
                             }
@@ -137,12 +137,12 @@ namespace StudyDaYuWen
                     {
                         if (baseinfo.Error_Code == "1110")
                         {
-                            FrmMessage frmFrmMessage = new FrmMessage(1, MessageInfo.msg1008);
+                            FrmMessage frmFrmMessage = new FrmMessage(MessageType.Warning, MessageInfo.msg1008);
                             frmFrmMessage.ShowDialog();
                         }
                         else
                         {
-                            FrmMessage frmFrmMessage = new FrmMessage(1, baseinfo.Msg);
+                            FrmMessage frmFrmMessage = new FrmMessage(MessageType.Warning, baseinfo.Msg);
                             frmFrmMessage.ShowDialog();
                         }
                     }

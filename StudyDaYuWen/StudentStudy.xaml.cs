@@ -104,7 +104,7 @@ namespace StudyDaYuWen
             }
             else if (binfo.Status == "0")
             {
-                FrmMessage frmm = new FrmMessage(1, binfo.Msg);
+                FrmMessage frmm = new FrmMessage(MessageType.Warning, binfo.Msg);
                 frmm.ShowDialog();
             }
             if (lists_sysmessage != null && lists_sysmessage.Count > 0)
@@ -205,25 +205,25 @@ namespace StudyDaYuWen
                         else if (Service.optype == 3) uCMessage1.m_Check = false;//全不
                         if (Service.optype != 4)
                         {
-                            FrmMessage frmm = new FrmMessage(0, "设置成功！");
+                            FrmMessage frmm = new FrmMessage(MessageType.Success, "设置成功！");
                             frmm.ShowDialog();
                         }
                     }
                     else
                     {
-                        FrmMessage frmm = new FrmMessage(1, "设置失败！");
+                        FrmMessage frmm = new FrmMessage(MessageType.Warning, "设置失败！");
                         frmm.ShowDialog();
                     }
                 }
             }
             else if (ret_binfo.Status == "0")
             {
-                FrmMessage frmm = new FrmMessage(1, ret_binfo.Msg);
+                FrmMessage frmm = new FrmMessage(MessageType.Warning, ret_binfo.Msg);
                 frmm.ShowDialog();
             }
             else
             {
-                FrmMessage frmm = new FrmMessage(1, MessageInfo.msg9001);
+                FrmMessage frmm = new FrmMessage(MessageType.Warning, MessageInfo.msg9001);
                 frmm.ShowDialog();
             }
         }
@@ -284,7 +284,7 @@ namespace StudyDaYuWen
                             if (sci.Status == "1")
                             {
                                 uCMessage1.m_ReturnTag = 1;
-                                FrmMessage frmm = new FrmMessage(0, "反馈成功！");
+                                FrmMessage frmm = new FrmMessage(MessageType.Success, "反馈成功！");
                                 frmm.ShowDialog();
                             }
                         }
@@ -308,7 +308,7 @@ namespace StudyDaYuWen
                             if (sci.Status == "1")
                             {
                                 uCMessage1.m_ReturnTag = 2;
-                                FrmMessage frmm = new FrmMessage(0, "反馈成功！");
+                                FrmMessage frmm = new FrmMessage(MessageType.Success, "反馈成功！");
                                 frmm.ShowDialog();
                             }
                         }
@@ -317,12 +317,12 @@ namespace StudyDaYuWen
                 else if (ret_binfo.Status == "0" && ret_binfo.Error_Code == "1005")
                 {
                     //token失效
-                    FrmMessage frmm = new FrmMessage(1, ret_binfo.Msg);
+                    FrmMessage frmm = new FrmMessage(MessageType.Warning, ret_binfo.Msg);
                     frmm.ShowDialog();
                 }
                 else
                 {
-                    FrmMessage frmm = new FrmMessage(1, MessageInfo.msg9001);
+                    FrmMessage frmm = new FrmMessage(MessageType.Warning, MessageInfo.msg9001);
                     frmm.ShowDialog();
                 }
             }
@@ -358,12 +358,12 @@ namespace StudyDaYuWen
                 {
                     if (ret_binfo.Status == "0")
                     {
-                        FrmMessage frmm = new FrmMessage(1, ret_binfo.Msg);
+                        FrmMessage frmm = new FrmMessage(MessageType.Warning, ret_binfo.Msg);
                         frmm.ShowDialog();
                     }
                     else
                     {
-                        FrmMessage frmm = new FrmMessage(1, MessageInfo.msg9001);
+                        FrmMessage frmm = new FrmMessage(MessageType.Warning, MessageInfo.msg9001);
                         frmm.ShowDialog();
                     }
                 }
@@ -374,7 +374,7 @@ namespace StudyDaYuWen
         {
             if (string.IsNullOrEmpty(url) || string.IsNullOrEmpty(path))
             {
-                FrmMessage frmm = new FrmMessage(1, MessageInfo.msg9001);
+                FrmMessage frmm = new FrmMessage(MessageType.Warning, MessageInfo.msg9001);
                 frmm.ShowDialog();
                 return;
             }
@@ -382,7 +382,7 @@ namespace StudyDaYuWen
             m_Path = path;
             if (File.Exists(path))
             {
-                FrmMessage frmm = new FrmMessage(1, MessageInfo.msg0006);
+                FrmMessage frmm = new FrmMessage(MessageType.Warning, MessageInfo.msg0006);
                 frmm.ShowDialog();
                 return;
             }
@@ -396,12 +396,12 @@ namespace StudyDaYuWen
             {
                 if (m_Flag)
                 {
-                    FrmMessage frmm = new FrmMessage(0, MessageInfo.msg0005);
+                    FrmMessage frmm = new FrmMessage(MessageType.Success, MessageInfo.msg0005);
                     frmm.ShowDialog();
                 }
                 else
                 {
-                    FrmMessage frmm = new FrmMessage(1, MessageInfo.msg0002);
+                    FrmMessage frmm = new FrmMessage(MessageType.Warning, MessageInfo.msg0002);
                     frmm.ShowDialog();
                 }
             }
@@ -688,12 +688,12 @@ namespace StudyDaYuWen
             {
                 if (binfo.Status == "0")
                 {
-                    FrmMessage frmm = new FrmMessage(1, binfo.Msg);
+                    FrmMessage frmm = new FrmMessage(MessageType.Warning, binfo.Msg);
                     frmm.ShowDialog();
                 }
                 else
                 {
-                    FrmMessage frmm = new FrmMessage(1, MessageInfo.msg9001);
+                    FrmMessage frmm = new FrmMessage(MessageType.Warning, MessageInfo.msg9001);
                     frmm.ShowDialog();
                 }
             }

@@ -899,7 +899,7 @@ namespace UCCourse
             }
             catch (Exception exp)
             {
-                FrmMessage mes = new FrmMessage(2, exp.Message);
+                FrmMessage mes = new FrmMessage(MessageType.Error, exp.Message);
                 mes.ShowDialog();
                 return string.Empty;
             }

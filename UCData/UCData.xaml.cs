@@ -47,12 +47,12 @@ namespace UCData
                         }
                         else if (binfo.Status == "0")
                         {
-                            FrmMessage fm = new FrmMessage(1, binfo.Msg);
+                            FrmMessage fm = new FrmMessage(MessageType.Warning, binfo.Msg);
                             fm.ShowDialog();
                         }
                         else
                         {
-                            FrmMessage fm = new FrmMessage(1, MessageInfo.msg9001);
+                            FrmMessage fm = new FrmMessage(MessageType.Warning, MessageInfo.msg9001);
                             fm.ShowDialog();
                         }
                     }
@@ -213,12 +213,12 @@ namespace UCData
                     }
                     else if (binfo.Status == "0")
                     {
-                        FrmMessage fm = new FrmMessage(1, binfo.Msg);
+                        FrmMessage fm = new FrmMessage(MessageType.Warning, binfo.Msg);
                         fm.ShowDialog();
                     }
                     else
                     {
-                        FrmMessage fm = new FrmMessage(1, MessageInfo.msg9001);
+                        FrmMessage fm = new FrmMessage(MessageType.Warning, MessageInfo.msg9001);
                         fm.ShowDialog();
                     }
                 }

@@ -130,12 +130,12 @@ namespace UCDataDetail {
                 {
                     if (info.Status == "0")
                     {
-                        FrmMessage msg = new FrmMessage(1, info.Msg);
+                        FrmMessage msg = new FrmMessage(MessageType.Warning, info.Msg);
                         msg.ShowDialog();
                     }
                     else
                     {
-                        FrmMessage msg = new FrmMessage(1, info.Msg);
+                        FrmMessage msg = new FrmMessage(MessageType.Warning, info.Msg);
                         msg.ShowDialog();
                     }
                 }
@@ -243,7 +243,7 @@ namespace UCDataDetail {
             }
             else
             {                
-                FrmMessage msg = new FrmMessage(1, "请选择所要下载文件");
+                FrmMessage msg = new FrmMessage(MessageType.Warning, "请选择所要下载文件");
                 msg.ShowDialog();
             }
         }          

@@ -180,7 +180,7 @@ namespace UCKeShi
         {
             if (isdownload == 1)
             {
-                FrmMessage mess = new FrmMessage(1, MessageInfo.msg0006);
+                FrmMessage mess = new FrmMessage(MessageType.Warning, MessageInfo.msg0006);
                 mess.ShowDialog();
             }
             else

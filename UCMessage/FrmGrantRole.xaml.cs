@@ -170,13 +170,13 @@ namespace UCMessage
                     }
                     else if (result.Status == "0")
                     {
-                        mf = new Common.FrmMessage(1, result.Msg);
+                        mf = new Common.FrmMessage(Common.MessageType.Warning, result.Msg);
                         mf.ShowDialog();
                         return;
                     }
                     else
                     {
-                        mf = new Common.FrmMessage(1, Common.MessageInfo.msg9001);
+                        mf = new Common.FrmMessage(Common.MessageType.Warning, Common.MessageInfo.msg9001);
                         mf.ShowDialog();
                         return;
                     }
@@ -205,13 +205,13 @@ namespace UCMessage
                 }
                 else if (result.Status == "0")
                 {
-                    Common.FrmMessage mf = new Common.FrmMessage(1, result.Msg);
+                    Common.FrmMessage mf = new Common.FrmMessage(Common.MessageType.Warning, result.Msg);
                     mf.ShowDialog();
                     return;
                 }
                 else
                 {
-                    Common.FrmMessage mf = new Common.FrmMessage(1, Common.MessageInfo.msg9001);
+                    Common.FrmMessage mf = new Common.FrmMessage(Common.MessageType.Warning, Common.MessageInfo.msg9001);
                     mf.ShowDialog();
                     return;
                 }
@@ -270,19 +270,19 @@ namespace UCMessage
         {
             if (string.IsNullOrEmpty(phone))
             {
-                Common.FrmMessage mf = new Common.FrmMessage(1, Common.MessageInfo.msg1005);
+                Common.FrmMessage mf = new Common.FrmMessage(Common.MessageType.Warning, Common.MessageInfo.msg1005);
                 mf.ShowDialog();
                 return false;
             }
             if (phone.Length != 11)
             {
-                Common.FrmMessage mf = new Common.FrmMessage(1, Common.MessageInfo.msg1006);
+                Common.FrmMessage mf = new Common.FrmMessage(Common.MessageType.Warning, Common.MessageInfo.msg1006);
                 mf.ShowDialog();
                 return false;
             }
             if (!isNumberic(phone))
             {
-                Common.FrmMessage mf = new Common.FrmMessage(1, Common.MessageInfo.msg1006);
+                Common.FrmMessage mf = new Common.FrmMessage(Common.MessageType.Warning, Common.MessageInfo.msg1006);
                 mf.ShowDialog();
                 return false;
             }

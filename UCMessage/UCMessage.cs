@@ -100,13 +100,13 @@ namespace UCMessage
                         }
                         else if (result.Status == "0")
                         {
-                            Common.FrmMessage frmshow = new Common.FrmMessage(1, result.Msg);
+                            Common.FrmMessage frmshow = new Common.FrmMessage(Common.MessageType.Warning, result.Msg);
                             frmshow.ShowDialog();
                             return;
                         }
                         else
                         {
-                            Common.FrmMessage frmshow = new Common.FrmMessage(1, Common.MessageInfo.msg9001);
+                            Common.FrmMessage frmshow = new Common.FrmMessage(Common.MessageType.Warning, Common.MessageInfo.msg9001);
                             frmshow.ShowDialog();
                         }
                     }
@@ -733,13 +733,13 @@ namespace UCMessage
                     }
                     else if (baseinfo.Status == "0")
                     {
-                        Common.FrmMessage frmshow = new Common.FrmMessage(1, baseinfo.Msg);
+                        Common.FrmMessage frmshow = new Common.FrmMessage(Common.MessageType.Warning, baseinfo.Msg);
                         frmshow.ShowDialog();
                         return;
                     }
                     else
                     {
-                        Common.FrmMessage frmshow = new Common.FrmMessage(1, Common.MessageInfo.msg9001);
+                        Common.FrmMessage frmshow = new Common.FrmMessage(Common.MessageType.Warning, Common.MessageInfo.msg9001);
                         frmshow.ShowDialog();
                     }
                 }
@@ -794,12 +794,12 @@ namespace UCMessage
                     }
                     else if (@base.Status == "0")
                     {
-                        Common.FrmMessage frmshow = new Common.FrmMessage(1, @base.Msg);
+                        Common.FrmMessage frmshow = new Common.FrmMessage(Common.MessageType.Warning, @base.Msg);
                         frmshow.ShowDialog();
                     }
                     else
                     {
-                        Common.FrmMessage frmshow = new Common.FrmMessage(1, Common.MessageInfo.msg9001);
+                        Common.FrmMessage frmshow = new Common.FrmMessage(Common.MessageType.Warning, Common.MessageInfo.msg9001);
                         frmshow.ShowDialog();
                     }
                 }
@@ -857,12 +857,12 @@ namespace UCMessage
                     }
                     else if (base2.Status == "0")
                     {
-                        Common.FrmMessage frmshow = new Common.FrmMessage(1, base2.Msg);
+                        Common.FrmMessage frmshow = new Common.FrmMessage(Common.MessageType.Warning, base2.Msg);
                         frmshow.ShowDialog();
                     }
                     else
                     {
-                        Common.FrmMessage frmshow = new Common.FrmMessage(1, Common.MessageInfo.msg9001);
+                        Common.FrmMessage frmshow = new Common.FrmMessage(Common.MessageType.Warning, Common.MessageInfo.msg9001);
                         frmshow.ShowDialog();
                     }
                 }
@@ -925,25 +925,25 @@ namespace UCMessage
         {
             if (string.IsNullOrEmpty(this.txt_MainSuggest1.Text.Trim()))
             {
-                Common.FrmMessage frmshow = new Common.FrmMessage(1, "反馈标题不能为空！");
+                Common.FrmMessage frmshow = new Common.FrmMessage(Common.MessageType.Warning, "反馈标题不能为空！");
                 frmshow.ShowDialog();
                 return;
             }
             if (string.IsNullOrEmpty(this.txt_MainSuggest.Text.Trim()))
             {
-                Common.FrmMessage frmshow = new Common.FrmMessage(1, "反馈内容不能为空！");
+                Common.FrmMessage frmshow = new Common.FrmMessage(Common.MessageType.Warning, "反馈内容不能为空！");
                 frmshow.ShowDialog();
                 return;
             }
             if (this.txt_MainSuggest.Text.Length > 500)
             {
-                Common.FrmMessage frmshow = new Common.FrmMessage(1, "反馈内容不能超过500字！");
+                Common.FrmMessage frmshow = new Common.FrmMessage(Common.MessageType.Warning, "反馈内容不能超过500字！");
                 frmshow.ShowDialog();
                 return;
             }
             if (string.IsNullOrEmpty(this.txt_MainSuggest2.Text.Trim()))
             {
-                Common.FrmMessage frmshow = new Common.FrmMessage(1, "联系方式不能为空！");
+                Common.FrmMessage frmshow = new Common.FrmMessage(Common.MessageType.Warning, "联系方式不能为空！");
                 frmshow.ShowDialog();
                 return;
             }
@@ -958,11 +958,11 @@ namespace UCMessage
                 }
                 if (base2.Status == "0")
                 {
-                    Common.FrmMessage frmshow = new Common.FrmMessage(1, base2.Msg);
+                    Common.FrmMessage frmshow = new Common.FrmMessage(Common.MessageType.Warning, base2.Msg);
                     frmshow.ShowDialog();
                     return;
                 }
-                Common.FrmMessage frmshow2 = new Common.FrmMessage(1, Common.MessageInfo.msg9001);
+                Common.FrmMessage frmshow2 = new Common.FrmMessage(Common.MessageType.Warning, Common.MessageInfo.msg9001);
                 frmshow2.ShowDialog();
             }
         }
@@ -1024,11 +1024,11 @@ namespace UCMessage
                             }
                             if (@base.Status == "0")
                             {
-                                Common.FrmMessage frmshow = new Common.FrmMessage(1, @base.Msg);
+                                Common.FrmMessage frmshow = new Common.FrmMessage(Common.MessageType.Warning, @base.Msg);
                                 frmshow.ShowDialog();
                                 return;
                             }
-                            Common.FrmMessage frmshow2 = new Common.FrmMessage(1, Common.MessageInfo.msg9001);
+                            Common.FrmMessage frmshow2 = new Common.FrmMessage(Common.MessageType.Warning, Common.MessageInfo.msg9001);
                             frmshow2.ShowDialog();
                         }
                     }
@@ -1056,12 +1056,12 @@ namespace UCMessage
                         }
                         else if (@base.Status == "0")
                         {
-                            Common.FrmMessage frmshow = new Common.FrmMessage(1, @base.Msg);
+                            Common.FrmMessage frmshow = new Common.FrmMessage(Common.MessageType.Warning, @base.Msg);
                             frmshow.ShowDialog();
                         }
                         else
                         {
-                            Common.FrmMessage frmshow = new Common.FrmMessage(1, Common.MessageInfo.msg9001);
+                            Common.FrmMessage frmshow = new Common.FrmMessage(Common.MessageType.Warning, Common.MessageInfo.msg9001);
                             frmshow.ShowDialog();
                         }
                     }
@@ -1126,11 +1126,11 @@ namespace UCMessage
                     }
                     if (@base.Status == "0")
                     {
-                        Common.FrmMessage frmshow = new Common.FrmMessage(1, @base.Msg);
+                        Common.FrmMessage frmshow = new Common.FrmMessage(Common.MessageType.Warning, @base.Msg);
                         frmshow.ShowDialog();
                         return;
                     }
-                    Common.FrmMessage frmshow2 = new Common.FrmMessage(1, Common.MessageInfo.msg9001);
+                    Common.FrmMessage frmshow2 = new Common.FrmMessage(Common.MessageType.Warning, Common.MessageInfo.msg9001);
                     frmshow2.ShowDialog();
                 }
             }
@@ -1174,12 +1174,12 @@ namespace UCMessage
                 }
                 else if (@base.Status == "0")
                 {
-                    Common.FrmMessage frmshow = new Common.FrmMessage(1, @base.Msg);
+                    Common.FrmMessage frmshow = new Common.FrmMessage(Common.MessageType.Warning, @base.Msg);
                     frmshow.ShowDialog();
                 }
                 else
                 {
-                    Common.FrmMessage frmshow = new Common.FrmMessage(1, Common.MessageInfo.msg9001);
+                    Common.FrmMessage frmshow = new Common.FrmMessage(Common.MessageType.Warning, Common.MessageInfo.msg9001);
                     frmshow.ShowDialog();
                 }
             }

@@ -246,7 +246,7 @@ namespace UCShiXunKeShi
         {
             if (isdownload == 1)
             {
-                FrmMessage mess = new FrmMessage(1, MessageInfo.msg0006);
+                FrmMessage mess = new FrmMessage(MessageType.Warning, MessageInfo.msg0006);
                 mess.ShowDialog();
             }
             else
