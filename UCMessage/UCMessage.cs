@@ -214,15 +214,15 @@ namespace UCMessage
                 // 反馈
                 bookLableSet(UCMessage.width, UCMessage.heigth, 50.0, 2, lb2);
                 // 系统消息
-                SysMessageListSet(UCMessage.width, UCMessage.heigth, (double)8, (double)60, listView1);
+                SysMessageListSet(UCMessage.width, UCMessage.heigth, 8, 60, listView1);
                 // 问题反馈
-                backMessageListSet(UCMessage.width, UCMessage.heigth, (double)8, (double)95, listView2);
+                backMessageListSet(UCMessage.width, UCMessage.heigth, 8, 95, listView2);
                 // 分公司通知
-                SystermLableSet(UCMessage.width, UCMessage.heigth, (double)40, (double)176, chk_systerm);
+                SystermLableSet(UCMessage.width, UCMessage.heigth, 40, 176, chk_systerm);
                 // 分公司通知
                 bookLableSet1(UCMessage.width, UCMessage.heigth, 44.0, 162.0, lb_systerm);
                 image_suggest.Source = getImageSourceByString("img/新增反馈.png");
-                SuggestimgSet(UCMessage.width, UCMessage.heigth, (double)75, (double)30, image_suggest);
+                SuggestimgSet(UCMessage.width, UCMessage.heigth, 75, 30, image_suggest);
                 // 反馈标题：
                 MainSuguestLableSet(UCMessage.width, UCMessage.heigth, 9.0, 30.0, lb_MainSuggest1);
                 // 反馈内容：
@@ -241,28 +241,28 @@ namespace UCMessage
                 img_MainSuggest2.Source = getImageSourceByString("img/提交反馈.png");
                 img_newreturn.Source = getImageSourceByString("img/历史反馈有回复.png");
                 // 历史反馈
-                SuggestimgSet1(UCMessage.width, UCMessage.heigth, (double)32, (double)165, img_MainSuggest1);
+                SuggestimgSet1(UCMessage.width, UCMessage.heigth, 32, 165, img_MainSuggest1);
                 // 提交
-                SuggestimgSet1(UCMessage.width, UCMessage.heigth, (double)52, (double)165, img_MainSuggest2);
+                SuggestimgSet1(UCMessage.width, UCMessage.heigth, 52, 165, img_MainSuggest2);
                 // 新反馈
-                NewReturnimgSet(UCMessage.width, UCMessage.heigth, (double)40.8, (double)158.2, img_newreturn);
+                NewReturnimgSet(UCMessage.width, UCMessage.heigth, 40.8, 158.2, img_newreturn);
                 image_return.Source = getImageSourceByString("img/历史反馈返回.png");
                 // 返回
-                HistoryImgSet(UCMessage.width, UCMessage.heigth, (double)73, (double)175, image_return);
+                HistoryImgSet(UCMessage.width, UCMessage.heigth, 73, 175, image_return);
                 image_ok.Source = getImageSourceByString("img/历史反馈反馈.png");
                 // 反馈
-                HistoryImgSet(UCMessage.width, UCMessage.heigth, (double)80, (double)175, image_ok);
+                HistoryImgSet(UCMessage.width, UCMessage.heigth, 80, 175, image_ok);
                 // 反馈标题
-                TitleLableSet(UCMessage.width, UCMessage.heigth, (double)7, (double)6, lb_tag1);
+                TitleLableSet(UCMessage.width, UCMessage.heigth, 7, 6, lb_tag1);
                 LableBiTianSet(UCMessage.width, UCMessage.heigth, 3.5, 45.3, lb_bitian1);
                 // 反馈内容
-                TitleLableSet(UCMessage.width, UCMessage.heigth, (double)7, (double)20, lb_tag2);
+                TitleLableSet(UCMessage.width, UCMessage.heigth, 7, 20, lb_tag2);
                 LableBiTianSet(UCMessage.width, UCMessage.heigth, 3.5, 71.3, lb_bitian2);
-                txtDetailSet(UCMessage.width, UCMessage.heigth, (double)7, (double)33, txt_detail);
+                txtDetailSet(UCMessage.width, UCMessage.heigth, 7, 33, txt_detail);
                 // 历史反馈
-                TitleLableSet(UCMessage.width, UCMessage.heigth, (double)7, (double)55, lb_tag3);
-                txtReturnDetailSet(UCMessage.width, UCMessage.heigth, (double)7, (double)95, txt_returndetail);
-                txtgroupDetailSet(UCMessage.width, UCMessage.heigth, (double)7, (double)170, groupBox1);
+                TitleLableSet(UCMessage.width, UCMessage.heigth, 7, 55, lb_tag3);
+                txtReturnDetailSet(UCMessage.width, UCMessage.heigth, 7, 95, txt_returndetail);
+                txtgroupDetailSet(UCMessage.width, UCMessage.heigth, 7, 170, groupBox1);
                 LableBiTianSet2(UCMessage.width, UCMessage.heigth, 74.0, 114.0, lb_bitian4);
                 m_Check = chk_systerm.IsChecked.Value;
             }
@@ -724,16 +724,16 @@ namespace UCMessage
                 this.sp2.Visibility = System.Windows.Visibility.Hidden;
 
                 // 获取系统消息
-                Common.baseinfo baseinfo = Common.Service.Post_SysMessageList(Common.Service.G_token);
-                if (baseinfo != null)
+                Common.baseinfo result = Common.Service.Post_SysMessageList(Common.Service.G_token);
+                if (result != null)
                 {
-                    if (baseinfo.Status == "1")
+                    if (result.Status == "1")
                     {
-                        loadsysmessage(baseinfo.Msg, "1");
+                        loadsysmessage(result.Msg, "1");
                     }
-                    else if (baseinfo.Status == "0")
+                    else if (result.Status == "0")
                     {
-                        Common.FrmMessage frmshow = new Common.FrmMessage(Common.MessageType.Warning, baseinfo.Msg);
+                        Common.FrmMessage frmshow = new Common.FrmMessage(Common.MessageType.Warning, result.Msg);
                         frmshow.ShowDialog();
                         return;
                     }
@@ -749,13 +749,13 @@ namespace UCMessage
             {
                 this.lb1.Visibility = System.Windows.Visibility.Visible;
                 this.lb2.Visibility = System.Windows.Visibility.Visible;
-                System.Windows.Media.BrushConverter brushConverter2 = new System.Windows.Media.BrushConverter();
-                this.lb2.Foreground = (System.Windows.Media.Brush)brushConverter2.ConvertFromString("#a7793c");
-                this.lb1.Foreground = (System.Windows.Media.Brush)brushConverter2.ConvertFromString("#f9eccb");
-                System.Windows.Media.ImageBrush imageBrush2 = new System.Windows.Media.ImageBrush();
-                imageBrush2.ImageSource = getImageSourceByString("img/问题反馈框.png");
-                imageBrush2.Stretch = System.Windows.Media.Stretch.Fill;
-                this.Background = imageBrush2;
+                System.Windows.Media.BrushConverter brushConverter = new System.Windows.Media.BrushConverter();
+                this.lb2.Foreground = (System.Windows.Media.Brush)brushConverter.ConvertFromString("#a7793c");
+                this.lb1.Foreground = (System.Windows.Media.Brush)brushConverter.ConvertFromString("#f9eccb");
+                System.Windows.Media.ImageBrush imageBrush = new System.Windows.Media.ImageBrush();
+                imageBrush.ImageSource = getImageSourceByString("img/问题反馈框.png");
+                imageBrush.Stretch = System.Windows.Media.Stretch.Fill;
+                this.Background = imageBrush;
                 this.listView1.Visibility = System.Windows.Visibility.Hidden;
                 this.chk_systerm.Visibility = System.Windows.Visibility.Hidden;
                 this.listView2.Visibility = System.Windows.Visibility.Hidden;
@@ -785,16 +785,16 @@ namespace UCMessage
                 this.txt_backdetail.Visibility = System.Windows.Visibility.Hidden;
                 this.groupBox1.Visibility = System.Windows.Visibility.Hidden;
                 // 获取历史反馈列表（15条）
-                Common.baseinfo @base = Common.Service.Post_HistoryList("1", Common.Service.G_token, "15");
-                if (@base != null)
+                Common.baseinfo result = Common.Service.Post_HistoryList("1", Common.Service.G_token, "15");
+                if (result != null)
                 {
-                    if (@base.Status == "1")
+                    if (result.Status == "1")
                     {
-                        loadsysmessage(@base.Msg, "2");
+                        loadsysmessage(result.Msg, "2");
                     }
-                    else if (@base.Status == "0")
+                    else if (result.Status == "0")
                     {
-                        Common.FrmMessage frmshow = new Common.FrmMessage(Common.MessageType.Warning, @base.Msg);
+                        Common.FrmMessage frmshow = new Common.FrmMessage(Common.MessageType.Warning, result.Msg);
                         frmshow.ShowDialog();
                     }
                     else
@@ -811,13 +811,13 @@ namespace UCMessage
             {
                 this.lb1.Visibility = System.Windows.Visibility.Visible;
                 this.lb2.Visibility = System.Windows.Visibility.Visible;
-                System.Windows.Media.BrushConverter brushConverter3 = new System.Windows.Media.BrushConverter();
-                this.lb2.Foreground = (System.Windows.Media.Brush)brushConverter3.ConvertFromString("#a7793c");
-                this.lb1.Foreground = (System.Windows.Media.Brush)brushConverter3.ConvertFromString("#f9eccb");
-                System.Windows.Media.ImageBrush imageBrush3 = new System.Windows.Media.ImageBrush();
-                imageBrush3.ImageSource = getImageSourceByString("img/问题反馈框.png");
-                imageBrush3.Stretch = System.Windows.Media.Stretch.Fill;
-                this.Background = imageBrush3;
+                System.Windows.Media.BrushConverter brushConverter = new System.Windows.Media.BrushConverter();
+                this.lb2.Foreground = (System.Windows.Media.Brush)brushConverter.ConvertFromString("#a7793c");
+                this.lb1.Foreground = (System.Windows.Media.Brush)brushConverter.ConvertFromString("#f9eccb");
+                System.Windows.Media.ImageBrush imageBrush = new System.Windows.Media.ImageBrush();
+                imageBrush.ImageSource = getImageSourceByString("img/问题反馈框.png");
+                imageBrush.Stretch = System.Windows.Media.Stretch.Fill;
+                this.Background = imageBrush;
                 this.listView1.Visibility = System.Windows.Visibility.Hidden;
                 this.chk_systerm.Visibility = System.Windows.Visibility.Hidden;
                 this.lb_systerm.Visibility = System.Windows.Visibility.Hidden;
@@ -848,16 +848,16 @@ namespace UCMessage
                 this.sp2.Visibility = System.Windows.Visibility.Hidden;
 
                 // 获取历史反馈列表（15条）
-                Common.baseinfo base2 = Common.Service.Post_HistoryList("1", Common.Service.G_token, "15");
-                if (base2 != null)
+                Common.baseinfo result = Common.Service.Post_HistoryList("1", Common.Service.G_token, "15");
+                if (result != null)
                 {
-                    if (base2.Status == "1")
+                    if (result.Status == "1")
                     {
-                        loadsysmessage(base2.Msg, "2");
+                        loadsysmessage(result.Msg, "2");
                     }
-                    else if (base2.Status == "0")
+                    else if (result.Status == "0")
                     {
-                        Common.FrmMessage frmshow = new Common.FrmMessage(Common.MessageType.Warning, base2.Msg);
+                        Common.FrmMessage frmshow = new Common.FrmMessage(Common.MessageType.Warning, result.Msg);
                         frmshow.ShowDialog();
                     }
                     else
@@ -873,10 +873,10 @@ namespace UCMessage
             {
                 this.lb1.Visibility = System.Windows.Visibility.Hidden;
                 this.lb2.Visibility = System.Windows.Visibility.Hidden;
-                System.Windows.Media.ImageBrush imageBrush4 = new System.Windows.Media.ImageBrush();
-                imageBrush4.ImageSource = getImageSourceByString("img/历史反馈详情.png");
-                imageBrush4.Stretch = System.Windows.Media.Stretch.Fill;
-                this.Background = imageBrush4;
+                System.Windows.Media.ImageBrush imageBrush = new System.Windows.Media.ImageBrush();
+                imageBrush.ImageSource = getImageSourceByString("img/历史反馈详情.png");
+                imageBrush.Stretch = System.Windows.Media.Stretch.Fill;
+                this.Background = imageBrush;
                 this.listView1.Visibility = System.Windows.Visibility.Hidden;
                 this.chk_systerm.Visibility = System.Windows.Visibility.Hidden;
                 this.lb_systerm.Visibility = System.Windows.Visibility.Hidden;
@@ -948,17 +948,17 @@ namespace UCMessage
                 return;
             }
             // 保存反馈
-            Common.baseinfo base2 = Common.Service.Post_SaveReturnDetail("1", "", this.txt_MainSuggest1.Text, Common.Service.G_token, this.txt_MainSuggest2.Text, this.txt_MainSuggest.Text);
-            if (base2 != null)
+            Common.baseinfo result = Common.Service.Post_SaveReturnDetail("1", "", this.txt_MainSuggest1.Text, Common.Service.G_token, this.txt_MainSuggest2.Text, this.txt_MainSuggest.Text);
+            if (result != null)
             {
-                if (base2.Status == "1")
+                if (result.Status == "1")
                 {
-                    loadsysmessage(base2.Msg, "3");
+                    loadsysmessage(result.Msg, "3");
                     return;
                 }
-                if (base2.Status == "0")
+                if (result.Status == "0")
                 {
-                    Common.FrmMessage frmshow = new Common.FrmMessage(Common.MessageType.Warning, base2.Msg);
+                    Common.FrmMessage frmshow = new Common.FrmMessage(Common.MessageType.Warning, result.Msg);
                     frmshow.ShowDialog();
                     return;
                 }
@@ -1013,18 +1013,18 @@ namespace UCMessage
                     if (sysMessageMore.ReadStatus == "0")
                     {
                         // 阅读变更
-                        Common.baseinfo @base = Common.Service.Post_ChangeStatus(Common.Service.G_token, sysMessageMore.ID);
-                        if (@base != null)
+                        Common.baseinfo result = Common.Service.Post_ChangeStatus(Common.Service.G_token, sysMessageMore.ID);
+                        if (result != null)
                         {
-                            if (@base.Status == "1")
+                            if (result.Status == "1")
                             {
                                 // 重新获取数据
                                 this.messageTabChanged(this.m_type);
                                 return;
                             }
-                            if (@base.Status == "0")
+                            if (result.Status == "0")
                             {
-                                Common.FrmMessage frmshow = new Common.FrmMessage(Common.MessageType.Warning, @base.Msg);
+                                Common.FrmMessage frmshow = new Common.FrmMessage(Common.MessageType.Warning, result.Msg);
                                 frmshow.ShowDialog();
                                 return;
                             }
@@ -1047,16 +1047,16 @@ namespace UCMessage
                 {
                     this.lb_tag1.Content = "反馈标题：" + question.Title;
                     this.txt_detail.Text = question.Content;
-                    Common.baseinfo @base = Common.Service.Post_ReturnDetail(Common.Service.G_token, question.ID);
-                    if (@base != null)
+                    Common.baseinfo result = Common.Service.Post_ReturnDetail(Common.Service.G_token, question.ID);
+                    if (result != null)
                     {
-                        if (@base.Status == "1")
+                        if (result.Status == "1")
                         {
-                            loadsysmessage(@base.Msg, "4");
+                            loadsysmessage(result.Msg, "4");
                         }
-                        else if (@base.Status == "0")
+                        else if (result.Status == "0")
                         {
-                            Common.FrmMessage frmshow = new Common.FrmMessage(Common.MessageType.Warning, @base.Msg);
+                            Common.FrmMessage frmshow = new Common.FrmMessage(Common.MessageType.Warning, result.Msg);
                             frmshow.ShowDialog();
                         }
                         else
@@ -1075,37 +1075,31 @@ namespace UCMessage
             this.txt_returndetail.Text = string.Empty;
             if (haslist != null && haslist.Count != 0 && !string.IsNullOrEmpty(haslist[0].ID))
             {
-                string text = string.Empty;
-                string text2 = string.Empty;
+                string history = string.Empty;
+                string entry = string.Empty;
                 for (int i = 0; i < haslist.Count; i++)
                 {
                     if (haslist[i].Status == "1")
                     {
-                        text2 = "客服：";
+                        entry = "客服：";
                     }
                     else if (haslist[i].Status == "2")
                     {
-                        text2 = "我：";
+                        entry = "我：";
                     }
-                    text2 = this.dealwithstring() + haslist[i].Created_at + "\r\n\r\n" + text2 + haslist[i].Rec_content + "\r\n\r\n";
-                    text += text2;
+                    entry = this.dealwithstring() + haslist[i].Created_at + "\r\n\r\n" + entry + haslist[i].Rec_content + "\r\n\r\n";
+                    history += entry;
                 }
-                this.txt_returndetail.Text = text;
+                this.txt_returndetail.Text = history;
             }
         }
 
         private string dealwithstring()
         {
             string text = string.Empty;
-            int num = 48;
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < 48; i++)
             {
-                text = string.Concat(new object[]
-                {
-                    text,
-                    ' ',
-                    ' '
-                });
+                text += "  ";
             }
             return text;
         }
@@ -1116,17 +1110,17 @@ namespace UCMessage
             if (!string.IsNullOrEmpty(this.txt_backdetail.Text.Trim()))
             {
                 // 保存反馈
-                Common.baseinfo @base = Common.Service.Post_SaveReturnDetail("2", this.m_Msgid, "", Common.Service.G_token, "", this.txt_backdetail.Text);
-                if (@base != null)
+                Common.baseinfo result = Common.Service.Post_SaveReturnDetail("2", this.m_Msgid, "", Common.Service.G_token, "", this.txt_backdetail.Text);
+                if (result != null)
                 {
-                    if (@base.Status == "1")
+                    if (result.Status == "1")
                     {
-                        loadsysmessage(@base.Msg, "5");
+                        loadsysmessage(result.Msg, "5");
                         return;
                     }
-                    if (@base.Status == "0")
+                    if (result.Status == "0")
                     {
-                        Common.FrmMessage frmshow = new Common.FrmMessage(Common.MessageType.Warning, @base.Msg);
+                        Common.FrmMessage frmshow = new Common.FrmMessage(Common.MessageType.Warning, result.Msg);
                         frmshow.ShowDialog();
                         return;
                     }
@@ -1165,16 +1159,16 @@ namespace UCMessage
             {
                 this.clickphone(Common.Service.g_phonereturndata);
             }
-            Common.baseinfo @base = Common.Service.Post_SysMessageList(Common.Service.G_token);
-            if (@base != null)
+            Common.baseinfo result = Common.Service.Post_SysMessageList(Common.Service.G_token);
+            if (result != null)
             {
-                if (@base.Status == "1")
+                if (result.Status == "1")
                 {
-                    loadsysmessage(@base.Msg, "1");
+                    loadsysmessage(result.Msg, "1");
                 }
-                else if (@base.Status == "0")
+                else if (result.Status == "0")
                 {
-                    Common.FrmMessage frmshow = new Common.FrmMessage(Common.MessageType.Warning, @base.Msg);
+                    Common.FrmMessage frmshow = new Common.FrmMessage(Common.MessageType.Warning, result.Msg);
                     frmshow.ShowDialog();
                 }
                 else
