@@ -48,7 +48,7 @@ namespace Common
             StringBuilder temp = new StringBuilder(500);
             if (File.Exists(path))
             {
-                int i = GetPrivateProfileString(Section, Key, "", temp, 500, path);
+                GetPrivateProfileString(Section, Key, "", temp, 500, path);
             }
             return temp.ToString();
         }
@@ -252,12 +252,11 @@ namespace Common
             int len = srcText.Length / 6;
             for (int i = 0; i <= len - 1; i++)
             {
-                string str = "";
-                str = src.Substring(0, 6).Substring(2);
+                string str = src.Substring(0, 6).Substring(2);
                 src = src.Substring(6);
                 byte[] bytes = new byte[2];
-                bytes[1] = byte.Parse(int.Parse(str.Substring(0, 2), System.Globalization.NumberStyles.HexNumber).ToString());
-                bytes[0] = byte.Parse(int.Parse(str.Substring(2, 2), System.Globalization.NumberStyles.HexNumber).ToString());
+                bytes[1] = byte.Parse(str.Substring(0, 2), System.Globalization.NumberStyles.HexNumber);
+                bytes[0] = byte.Parse(str.Substring(2, 2), System.Globalization.NumberStyles.HexNumber);
                 dst += Encoding.Unicode.GetString(bytes);
             }
             return dst;
@@ -270,9 +269,8 @@ namespace Common
         /// </summary>
         public static string uncode(string  str)
         {
-            string outstr = "";
             Regex reg = new Regex("(?i)\\\\u([0-9a-f]{4})");
-            outstr = reg.Replace(str, delegate(Match m1)
+            string outstr = reg.Replace(str, delegate(Match m1)
             {
                 return ((char)Convert.ToInt32(m1.Groups[1].Value, 16)).ToString();
             });
@@ -665,7 +663,6 @@ namespace Common
         {
             //表示当前更新或者启动程序的版本
             //表示用于检测网络端的程序的版本
-            string str = string.Empty;
             int g1 = 0;
             int h1 = 0;
             int i1 = 0;

@@ -111,7 +111,7 @@ namespace StudyDaYuWen
         private void img_top1_MouseDown(object sender, MouseButtonEventArgs e)
         {
             Service.G_ReturnType = 0;
-            Service.G_TabType = ((Common.licate)Service.G_Licateall[0]).ID;
+            Service.G_TabType = Service.G_Licateall[0].ID;
             StudentStudy p = new StudentStudy() { m_NewMessage = 0};
             p.Show();
             this.Close();

@@ -178,7 +178,7 @@ namespace StudyDaYuWen
         private void img_top1_MouseDown(object sender, MouseButtonEventArgs e)
         {
             Service.G_ReturnType = 0;
-            Service.G_TabType = ((licate)Service.G_Licateall[0]).ID;
+            Service.G_TabType = Service.G_Licateall[0].ID;
             StudentStudy ss = new StudentStudy();
             ss.m_NewMessage = 0;
             ss.Show();
@@ -533,7 +533,7 @@ namespace StudyDaYuWen
                 e.Cancel = true;
             }
             string pa = m_pdfselectpath.Substring(0, m_pdfselectpath.LastIndexOf("\\") + 1);
-            if (!Directory.Exists((pa)))
+            if (!Directory.Exists(pa))
             {
                 Directory.CreateDirectory(pa);
             }
@@ -564,7 +564,7 @@ namespace StudyDaYuWen
                 e.Cancel = true;
             }
             string pathin = ComMethod.basePath + "shixun\\" + M_CourseId + "\\vedio";
-            if (!Directory.Exists((pathin)))
+            if (!Directory.Exists(pathin))
             {
                 Directory.CreateDirectory(pathin);
                 FileAttributes attributes = File.GetAttributes(pathin);

@@ -502,8 +502,7 @@ namespace StudyDaYuWen
                 teachbookall book = booklist[i];
                 if (book != null)
                 {
-                    string url = string.Empty;
-                    url = basepath + "/" + book.Img_Url + book.Img_Name;
+                    string url = basepath + "/" + book.Img_Url + book.Img_Name;
                     if (File.Exists(ComMethod.basePath + "bookimg\\" + book.Img_Name))
                     {
                         continue;
@@ -615,7 +614,7 @@ namespace StudyDaYuWen
             StringBuilder temp = new StringBuilder(500);
             if (File.Exists(path))
             {
-                int i = GetPrivateProfileString(Section, Key, "", temp, 500, path);
+                GetPrivateProfileString(Section, Key, "", temp, 500, path);
             }
             return temp.ToString();
         }

@@ -343,8 +343,7 @@ namespace StudyDaYuWen
 
         private ImageSource getImageSourceByName(string pathName)
         {
-            ImageSource img = new BitmapImage(new Uri(ComMethod.basePath + pathName, UriKind.RelativeOrAbsolute));
-            return img;
+            return new BitmapImage(new Uri(ComMethod.basePath + pathName, UriKind.RelativeOrAbsolute));
         }
 
 
@@ -352,7 +351,7 @@ namespace StudyDaYuWen
 
         private void img_exit_MouseDown(object sender, MouseButtonEventArgs e)
         {
-            img_exit.Source = img_exit.Source = ComMethod.getImageSourceByString("img/登录退出按钮d.png");
+            img_exit.Source = ComMethod.getImageSourceByString("img/登录退出按钮d.png");
             FrmExit fr = new FrmExit();
             fr.ShowDialog();
             if (Service.IsExit)

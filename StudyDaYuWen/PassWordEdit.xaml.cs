@@ -73,8 +73,7 @@ namespace StudyDaYuWen
         }
         private static ImageSource getImageSourceByString(string path)
         {
-            ImageSource img = new BitmapImage(new Uri(basePath + path, UriKind.RelativeOrAbsolute));
-            return img;
+            return new BitmapImage(new Uri(basePath + path, UriKind.RelativeOrAbsolute));
         }
 
         private void img_ok_MouseEnter(object sender, MouseEventArgs e)

@@ -122,7 +122,7 @@ namespace StudyDaYuWen
                         fmd.m_Time = sysm.Created_at;
                         fmd.m_Title = sysm.Msg_Title;
                         fmd.ShowDialog();
-                        baseinfo binfo2 = Service.Post_ChangeStatus(Service.G_token, sysm.ID);
+                        Service.Post_ChangeStatus(Service.G_token, sysm.ID);
                         if (lists_sysmessage.Count > 1) img_newmessage.Visibility = Visibility.Visible;
                         else img_newmessage.Visibility = Visibility.Collapsed;
                     } 
@@ -237,8 +237,7 @@ namespace StudyDaYuWen
                 {
                     if (type == "1")
                     {
-                        System.Web.Script.Serialization.JavaScriptSerializer jss1 = new System.Web.Script.Serialization.JavaScriptSerializer();
-                        sysMessageinfo sm_info = jss1.Deserialize<sysMessageinfo>(retString);
+                        sysMessageinfo sm_info = jss.Deserialize<sysMessageinfo>(retString);
                         if (sm_info != null && sm_info.Data != null && sm_info.Data.Data != null)
                         {
                             uCMessage1.m_SysData = sm_info.Data;
@@ -257,8 +256,7 @@ namespace StudyDaYuWen
                     else if (type == "2")
                     {
                         uCMessage1.m_NewReturn = false;
-                        System.Web.Script.Serialization.JavaScriptSerializer jss1 = new System.Web.Script.Serialization.JavaScriptSerializer();
-                        Common.questionInfo sm_info = jss1.Deserialize<Common.questionInfo>(retString);
+                        Common.questionInfo sm_info = jss.Deserialize<Common.questionInfo>(retString);
                         if (sm_info != null && sm_info.Data != null)
                         {
                             uCMessage1.m_QuestionData = sm_info.Data;
@@ -277,8 +275,7 @@ namespace StudyDaYuWen
                     }
                     else if (type == "3")
                     {
-                        System.Web.Script.Serialization.JavaScriptSerializer jss1 = new System.Web.Script.Serialization.JavaScriptSerializer();
-                        statusChangeinfo sci = jss1.Deserialize<statusChangeinfo>(retString);
+                        statusChangeinfo sci = jss.Deserialize<statusChangeinfo>(retString);
                         if (sci != null)
                         {
                             if (sci.Status == "1")
@@ -291,8 +288,7 @@ namespace StudyDaYuWen
                     }
                     else if (type == "4")//回复-新增
                     {
-                        System.Web.Script.Serialization.JavaScriptSerializer jss1 = new System.Web.Script.Serialization.JavaScriptSerializer();
-                        questionreturnInfo sci = jss1.Deserialize<questionreturnInfo>(retString);
+                        questionreturnInfo sci = jss.Deserialize<questionreturnInfo>(retString);
                         if (sci != null && sci.Data != null)
                         {
                             uCMessage1.m_Msgid = sci.Data.ID;
@@ -301,8 +297,7 @@ namespace StudyDaYuWen
                     }
                     else if (type == "5")
                     {
-                        System.Web.Script.Serialization.JavaScriptSerializer jss1 = new System.Web.Script.Serialization.JavaScriptSerializer();
-                        statusChangeinfo sci = jss1.Deserialize<statusChangeinfo>(retString);
+                        statusChangeinfo sci = jss.Deserialize<statusChangeinfo>(retString);
                         if (sci != null)
                         {
                             if (sci.Status == "1")
@@ -337,8 +332,7 @@ namespace StudyDaYuWen
                 {
                     if (type == 1)
                     {
-                        System.Web.Script.Serialization.JavaScriptSerializer jss1 = new System.Web.Script.Serialization.JavaScriptSerializer();
-                        Common.resourcereturn resourcert = jss1.Deserialize<Common.resourcereturn>(retString);
+                        Common.resourcereturn resourcert = jss.Deserialize<Common.resourcereturn>(retString);
                         if (resourcert != null && resourcert.Data != null)
                         {
                             uCData1.m_ResourceData = resourcert.Data;
@@ -346,8 +340,7 @@ namespace StudyDaYuWen
                     }
                     else if (type == 2)
                     {
-                        System.Web.Script.Serialization.JavaScriptSerializer jss1 = new System.Web.Script.Serialization.JavaScriptSerializer();
-                        Common.resourcedetailreturn resourcert = jss1.Deserialize<Common.resourcedetailreturn>(retString);
+                        Common.resourcedetailreturn resourcert = jss.Deserialize<Common.resourcedetailreturn>(retString);
                         if (resourcert != null && resourcert.Data != null)
                         {
                             uCData1.m_ResourceDetailData = resourcert.Data;
@@ -408,8 +401,7 @@ namespace StudyDaYuWen
         }
         private void downmyfile(object sender, System.ComponentModel.DoWorkEventArgs e)
         {
-            bool str = Common.Service.HttpDownload(m_Url, m_Path);
-            m_Flag = str;
+            m_Flag = Common.Service.HttpDownload(m_Url, m_Path);
         }
         private void button3_Click(object sender, RoutedEventArgs e)
         {

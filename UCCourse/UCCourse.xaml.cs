@@ -678,7 +678,7 @@ namespace UCCourse
         {
             if (bookList == null)
             {
-                next_page.Source = getImageSourceByString("img/右不.png"); ;
+                next_page.Source = getImageSourceByString("img/右不.png");
                 return;
             }
             else if (bookList.Count == 10)
@@ -686,13 +686,12 @@ namespace UCCourse
                 if (nowpage == allpage)
                     next_page.Source = getImageSourceByString("img/右不.png");
                 else
-                    next_page.Source = getImageSourceByString("img/右.png"); ;
+                    next_page.Source = getImageSourceByString("img/右.png");
             }
             else
             {
-                next_page.Source = getImageSourceByString("img/右不.png"); ;
+                next_page.Source = getImageSourceByString("img/右不.png");
             }
-            Image img = new Image();
             for (int i = 0; i < bookList.Count; i++)
             {
                 string imgurl = basePath + "\\bookimg\\";
@@ -859,8 +858,7 @@ namespace UCCourse
                 teachbookall item = booklist[i];
                 if (item != null)
                 {
-                    string url = string.Empty;
-                    url = basepath + "/" + item.Img_Url + item.Img_Name;
+                    string url = basepath + "/" + item.Img_Url + item.Img_Name;
                     if (File.Exists(basePath + "\\bookimg\\" + item.Img_Name))
                     {
                         continue;

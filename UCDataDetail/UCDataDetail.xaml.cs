@@ -120,7 +120,7 @@ namespace UCDataDetail {
         }
         private void image_search_MouseDown(object sender, MouseButtonEventArgs e)
         {
-            string search = this.textBox1.Text.ToString();
+            string search = this.textBox1.Text;
             baseinfo info = Common.Service.get_ResourceList(Service.G_token, this.file_pid.ToString(), search, "1", "1");
             if (null != info)
             {
@@ -170,7 +170,7 @@ namespace UCDataDetail {
             HwndSource hs = HwndSource.FromVisual(this) as HwndSource;           
             System.Windows.Forms.IWin32Window window = new SelectFolder(hs.Handle);
 
-            System.Windows.Forms.DialogResult result = dialog.ShowDialog(window);           
+            dialog.ShowDialog(window);           
             string path = dialog.SelectedPath;
             if (string.IsNullOrEmpty(path))
                 return;
@@ -225,7 +225,7 @@ namespace UCDataDetail {
                 HwndSource hs = HwndSource.FromVisual(this) as HwndSource;
                 System.Windows.Forms.IWin32Window window = new SelectFolder(hs.Handle);
 
-                System.Windows.Forms.DialogResult result = dialog.ShowDialog(window);                
+                dialog.ShowDialog(window);                
                 string path = dialog.SelectedPath;
                 if (string.IsNullOrEmpty(path))
                     return;

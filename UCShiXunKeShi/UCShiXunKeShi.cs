@@ -233,8 +233,7 @@ namespace UCShiXunKeShi
         private static System.Windows.Media.ImageSource getImageSourceByString(String path)
         {
             //读取资源图片
-            ImageSource ims = new BitmapImage(new Uri(basePath + path, UriKind.RelativeOrAbsolute));
-            return ims;
+            return new BitmapImage(new Uri(basePath + path, UriKind.RelativeOrAbsolute));
         }
 
         private void lb_name_MouseDown(object sender, MouseButtonEventArgs e)
