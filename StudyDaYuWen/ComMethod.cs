@@ -107,8 +107,8 @@ namespace StudyDaYuWen
         /// <param name="img"></param>
         public static void ProjectNameSet(double w, double h, double px, double py, Image img)
         {
-            img.Width = 212d * w / width;
-            img.Height = 77d * h / heigth;
+            img.Width = 212d * w / width_d;
+            img.Height = 77d * h / heigth_d;
             Thickness td = new Thickness();
             td.Left = px * (w - img.Width) / 128d;
             td.Top = py * (h - img.Height) / 256d;
@@ -124,8 +124,8 @@ namespace StudyDaYuWen
         /// <param name="img"></param>
         public static void TopBtnSet(double w, double h, double px, double py, Image img)
         {
-            img.Width = 85d * w / width;
-            img.Height = 87d * h / heigth;
+            img.Width = 85d * w / width_d;
+            img.Height = 87d * h / heigth_d;
             Thickness td = new Thickness();
             td.Right = px * (w - img.Width) / 128d;
             td.Top = py * (h - img.Height) / 256d;
@@ -141,8 +141,8 @@ namespace StudyDaYuWen
         /// <param name="img"></param>
         public static void NewMessage(double w, double h, double px, double py, Image img)
         {
-            img.Width = 35d * w / width;
-            img.Height = 31d * h / heigth;
+            img.Width = 35d * w / width_d;
+            img.Height = 31d * h / heigth_d;
             Thickness td = new Thickness();
             td.Right = px * (w - img.Width) / 128d;
             td.Top = py * (h - img.Height) / 256d;
@@ -158,8 +158,8 @@ namespace StudyDaYuWen
         /// <param name="img"></param>
         public static void TopBtnWenZiSet(double w, double h, double px, double py, Image img)
         {
-            img.Width = 85d * w / width;
-            img.Height = 34d * h / heigth;
+            img.Width = 85d * w / width_d;
+            img.Height = 34d * h / heigth_d;
             Thickness td = new Thickness();
             td.Right = px * (w - img.Width) / 128d;
             td.Top = py * (h - img.Height) / 256d;
@@ -167,8 +167,8 @@ namespace StudyDaYuWen
         }
         public static void TopBtnWenZiSet1(double w, double h, double px, double py, Image img)
         {
-            img.Width = 105d * w / width;
-            img.Height = 34d * h / heigth;
+            img.Width = 105d * w / width_d;
+            img.Height = 34d * h / heigth_d;
             Thickness td = new Thickness();
             td.Right = px * (w - img.Width) / 128d;
             td.Top = py * (h - img.Height) / 256d;
@@ -176,8 +176,8 @@ namespace StudyDaYuWen
         }
         public static void TopExit(double w, double h, double px, double py, Image img)
         {
-            img.Width = 90d * w / width;
-            img.Height = 88d * h / heigth;
+            img.Width = 90d * w / width_d;
+            img.Height = 88d * h / heigth_d;
             Thickness td = new Thickness();
             td.Left = px * (w - img.Width) / 128d;
             td.Top = py * (h - img.Height) / 256d;
@@ -185,8 +185,8 @@ namespace StudyDaYuWen
         }
         public static void LoginExit(double w, double h, double px, double py, Image img)
         {
-            img.Width = 89d * w / width;
-            img.Height = 88d * h / heigth;
+            img.Width = 89d * w / width_d;
+            img.Height = 88d * h / heigth_d;
             Thickness td = new Thickness();
             td.Left = px * (w - img.Width) / 128d;
             td.Top = py * (h - img.Height) / 256d;
@@ -202,8 +202,8 @@ namespace StudyDaYuWen
         /// <param name="img"></param>
         public static void TopHeadSet(double w, double h, double px, double py, Image img)
         {
-            img.Width = 397d * w / width;
-            img.Height = 142d * h / heigth;
+            img.Width = 397d * w / width_d;
+            img.Height = 142d * h / heigth_d;
             Thickness td = new Thickness();
             td.Left = px * (w - img.Width) / 128d;
             td.Top = py * (h - img.Height) / 256d;
@@ -219,8 +219,8 @@ namespace StudyDaYuWen
         /// <param name="img"></param>
         public static void imageReturnSet(double w, double h, double px, double py, Image img)
         {
-            img.Width = 118d * w / width;
-            img.Height = 56d * h / heigth;
+            img.Width = 118d * w / width_d;
+            img.Height = 56d * h / heigth_d;
             Thickness td = new Thickness();
             td.Left = px * (w - img.Width) / 128d;
             td.Top = py * (h - img.Height) / 256d;
@@ -236,9 +236,9 @@ namespace StudyDaYuWen
         /// <param name="lb"></param>
         public static void TopHeadSet(double w, double h, double px, double py, Label lb)
         {
-            lb.Width = 260d * w / width;
-            lb.Height = 60d * h / heigth;
-            lb.FontSize = 34d * w / width;
+            lb.Width = 260d * w / width_d;
+            lb.Height = 60d * h / heigth_d;
+            lb.FontSize = 34d * w / width_d;
             Thickness td = new Thickness();
             td.Left = px * (w - lb.Width) / 128d;
             td.Top = py * (h - lb.Height) / 256d;
@@ -254,9 +254,9 @@ namespace StudyDaYuWen
         /// <param name="lb"></param>
         public static void TopHeadNoteSet(double w, double h, double px, double py, Label lb)
         {
-            lb.Width = 660d * w / width;
-            lb.Height = 44d * h / heigth;
-            lb.FontSize = 28d * w / width;
+            lb.Width = 660d * w / width_d;
+            lb.Height = 44d * h / heigth_d;
+            lb.FontSize = 28d * w / width_d;
             Thickness td = new Thickness();
             td.Left = px * (w - lb.Width) / 128d;
             td.Top = py * (h - lb.Height) / 256d;
@@ -272,8 +272,8 @@ namespace StudyDaYuWen
         /// <param name="uc"></param>
         public static void setbtnUc(double w, double h, double px, double py, UCCourse.UCCourse uc)
         {
-            uc.Width = 164d * w / width;
-            uc.Height = 202d * h / heigth;
+            uc.Width = 164d * w / width_d;
+            uc.Height = 202d * h / heigth_d;
             Thickness td = new Thickness();
             td.Left = px * (w - uc.Width) / 128d;
             td.Top = py * (h - uc.Height) / 256d;
@@ -306,9 +306,9 @@ namespace StudyDaYuWen
         /// <param name="tb"></param>
         public static void setbtnTextBox(double w, double h, double px, double py, TextBox tb)
         {
-            tb.FontSize = 36 * (w / width + h / heigth) / 2;
-            tb.Width = 320 * w / width;
-            tb.Height = 58 * h / heigth;
+            tb.FontSize = 36 * (w / width_d + h / heigth_d) / 2;
+            tb.Width = 320 * w / width_d;
+            tb.Height = 58 * h / heigth_d;
             Thickness td = new Thickness();
             td.Left = px * (w - tb.Width) / 128d;
             td.Top = py * (h - tb.Height) / 512d;
@@ -324,8 +324,8 @@ namespace StudyDaYuWen
         /// <param name="img"></param>
         public static void setbtnPsw(double w, double h, double px, double py, Image img)
         {
-            img.Width = 119 * w / width;
-            img.Height = 29 * h / heigth;
+            img.Width = 119 * w / width_d;
+            img.Height = 29 * h / heigth_d;
             Thickness td = new Thickness();
             td.Left = px * (w - img.Width) / 128d;
             td.Top = py * (h - img.Height) / 256d;
@@ -341,9 +341,9 @@ namespace StudyDaYuWen
         /// <param name="pswBox"></param>
         public static void setbtnPswbox(double w, double h, double px, double py, PasswordBox pswBox)
         {
-            pswBox.FontSize = 36 * (w / width + h / heigth) / 2;
-            pswBox.Width = 320 * w / width;
-            pswBox.Height = 58 * h / heigth;
+            pswBox.FontSize = 36 * (w / width_d + h / heigth_d) / 2;
+            pswBox.Width = 320 * w / width_d;
+            pswBox.Height = 58 * h / heigth_d;
             Thickness td = new Thickness();
             td.Left = px * (w - pswBox.Width) / 128d;
             td.Top = py * (h - pswBox.Height) / 512d;
@@ -359,8 +359,8 @@ namespace StudyDaYuWen
         /// <param name="img"></param>
         public static void StudentStudyBookTab(double w, double h, double px, double py, UCCourse.UCCourse img)
         {
-            img.Width = 1302 * w / width;
-            img.Height = 826 * h / heigth;
+            img.Width = 1302 * w / width_d;
+            img.Height = 826 * h / heigth_d;
             Thickness td = new Thickness();
             td.Left = px * (w - img.Width) / 128d;
             td.Top = py * (h - img.Height) / 256d;
@@ -376,8 +376,8 @@ namespace StudyDaYuWen
         /// <param name="img"></param>
         public static void StudentStudyBookTab(double w, double h, double px, double py, UCChapter.UCChapter img)
         {
-            img.Width = 1328 * w / width;
-            img.Height = 853 * h / heigth;
+            img.Width = 1328 * w / width_d;
+            img.Height = 853 * h / heigth_d;
             Thickness td = new Thickness();
             td.Left = px * (w - img.Width) / 128d;
             td.Top = py * (h - img.Height) / 256d;
@@ -393,8 +393,8 @@ namespace StudyDaYuWen
         /// <param name="img"></param>
         public static void StudentStudyShiXunBookTab(double w, double h, double px, double py, UCShiXunChapter.UCShiXunChapter img)
         {
-            img.Width = 1328 * w / width;
-            img.Height = 853 * h / heigth;
+            img.Width = 1328 * w / width_d;
+            img.Height = 853 * h / heigth_d;
             Thickness td = new Thickness();
             td.Left = px * (w - img.Width) / 128d;
             td.Top = py * (h - img.Height) / 256d;
@@ -410,8 +410,8 @@ namespace StudyDaYuWen
         /// <param name="img"></param>
         public static void StudentStudyData(double w, double h, double px, double py, UCData.UCData img)
         {
-            img.Width = 1328 * w / width;
-            img.Height = 853 * h / heigth;
+            img.Width = 1328 * w / width_d;
+            img.Height = 853 * h / heigth_d;
             Thickness td = new Thickness();
             td.Left = px * (w - img.Width) / 128d;
             td.Top = py * (h - img.Height) / 256d;
@@ -427,8 +427,8 @@ namespace StudyDaYuWen
         /// <param name="img"></param>
         public static void StudentStudyMessage(double w, double h, double px, double py, UCMessage.UCMessage img)
         {
-            img.Width = 1278 * w / width;
-            img.Height = 808 * h / heigth;
+            img.Width = 1278 * w / width_d;
+            img.Height = 808 * h / heigth_d;
             Thickness td = new Thickness();
             td.Left = px * (w - img.Width) / 128d;
             td.Top = py * (h - img.Height) / 256d;
@@ -444,8 +444,8 @@ namespace StudyDaYuWen
         /// <param name="img"></param>
         public static void StudentStudyErWeiMa(double w, double h, double px, double py, UCData.UCErWeiMa img)
         {
-            img.Width = 187 * w / width;
-            img.Height = 200 * h / heigth;
+            img.Width = 187 * w / width_d;
+            img.Height = 200 * h / heigth_d;
             Thickness td = new Thickness();
             td.Left = px * (w - img.Width) / 128d;
             td.Top = py * (h - img.Height) / 256d;
@@ -618,8 +618,8 @@ namespace StudyDaYuWen
             }
             return temp.ToString();
         }
-        private static double width = 1920d;
-        private static double heigth = 1080d;
+        private static double width_d = 1920d;
+        private static double heigth_d = 1080d;
 
         /// <summary>
         /// 基础数据的路径，一般是文件存放的路径和配置文件的存放路径

@@ -143,15 +143,15 @@ namespace StudyDaYuWen
             {
                 if (!string.IsNullOrEmpty(data.Error_Code) && data.Error_Code == "1007")
                 {
-                    baseinfo caidata = Service.get_ProjectPhone(Service.G_Sub_Id);
-                    if (caidata == null)
+                    baseinfo phonedata = Service.get_ProjectPhone(Service.G_Sub_Id);
+                    if (phonedata == null)
                     {
                         FrmMessage frm = new FrmMessage(MessageType.Warning, MessageInfo.msg9001);
                         frm.ShowDialog();
                         return false;
                     }
                     JavaScriptSerializer js1 = new JavaScriptSerializer();
-                    projectPhone info1 = js1.Deserialize<projectPhone>(caidata.Msg);
+                    projectPhone info1 = js1.Deserialize<projectPhone>(phonedata.Msg);
                     if (info1 == null || info1.Data == null)
                     {
                         return false;
@@ -321,8 +321,8 @@ namespace StudyDaYuWen
 
         private void image_psw_MouseDown(object sender, MouseButtonEventArgs e)
         {
-            baseinfo caidata = Service.get_ProjectPhone(Service.G_Sub_Id);
-            if (caidata == null || caidata.Status != "1")
+            baseinfo phonedata = Service.get_ProjectPhone(Service.G_Sub_Id);
+            if (phonedata == null || phonedata.Status != "1")
             {
                 FrmMessage frm = new FrmMessage(MessageType.Warning, MessageInfo.msg9001);
                 frm.ShowDialog();
@@ -330,7 +330,7 @@ namespace StudyDaYuWen
             }
 
             JavaScriptSerializer js1 = new JavaScriptSerializer();
-            projectPhone info1 = js1.Deserialize<projectPhone>(caidata.Msg);
+            projectPhone info1 = js1.Deserialize<projectPhone>(phonedata.Msg);
             if (info1 == null || info1.Data == null)
             {
                 return;

@@ -14,8 +14,8 @@ namespace StudyDaYuWen
     /// </summary>
     public partial class PassWordEdit : Window
     {
-        private static double width = 1920;
-        private static double heigth = 1080;
+        private static double width_d = 1920;
+        private static double heigth_d = 1080;
         public static string basePath = Environment.CurrentDirectory + "\\";
         public PassWordEdit()
         {
@@ -26,23 +26,23 @@ namespace StudyDaYuWen
             ib.Stretch = Stretch.Fill;
             this.Background = ib;
 
-            LableSet(width, heigth, 5, 30, lb_old);
-            LableSet(width, heigth, 5, 45, lb_new1);
-            LableSet(width, heigth, 5, 60, lb_new2);
-            PasswordSet(width, heigth, 14, 31, psd_old);
-            PasswordSet(width, heigth, 14, 46, psd_new1);
-            PasswordSet(width, heigth, 14, 61, psd_new2);
+            LableSet(width_d, heigth_d, 5, 30, lb_old);
+            LableSet(width_d, heigth_d, 5, 45, lb_new1);
+            LableSet(width_d, heigth_d, 5, 60, lb_new2);
+            PasswordSet(width_d, heigth_d, 14, 31, psd_old);
+            PasswordSet(width_d, heigth_d, 14, 46, psd_new1);
+            PasswordSet(width_d, heigth_d, 14, 61, psd_new2);
             img_ok.Source = getImageSourceByString("img/退出确定.png");
             img_no.Source = getImageSourceByString("img/退出取消.png");
 
-            imgokSet(width, heigth, 24, 85, img_ok);
-            imgokSet(width, heigth, 4, 85, img_no);
+            imgokSet(width_d, heigth_d, 24, 85, img_ok);
+            imgokSet(width_d, heigth_d, 4, 85, img_no);
         }
         public static void LableSet(double w, double h, double px, double py, Label lb)
         {
-            lb.Width = 110 * w / width;
-            lb.Height = 40 * h / heigth;
-            lb.FontSize = 24 * w / width;
+            lb.Width = 110 * w / width_d;
+            lb.Height = 40 * h / heigth_d;
+            lb.FontSize = 24 * w / width_d;
 
             Thickness thickness = new Thickness();
             thickness.Left = px * (w - lb.Width) / 128;
@@ -52,9 +52,9 @@ namespace StudyDaYuWen
         }
         public static void PasswordSet(double w, double h, double px, double py, PasswordBox psb)
         {
-            psb.Width = 350 * w / width;
-            psb.Height = 40 * h / heigth;
-            psb.FontSize = 20 * w / width;
+            psb.Width = 350 * w / width_d;
+            psb.Height = 40 * h / heigth_d;
+            psb.FontSize = 20 * w / width_d;
 
             Thickness thickness = new Thickness();
             thickness.Left = px * (w - psb.Width) / 128;
@@ -64,8 +64,8 @@ namespace StudyDaYuWen
         }
         public static void imgokSet(double w, double h, double px, double py, Image img)
         {
-            img.Width = 242 * w / width;
-            img.Height = 74 * w / width;
+            img.Width = 242 * w / width_d;
+            img.Height = 74 * w / width_d;
             Thickness thickness = new Thickness();
             thickness.Left = px * (w - img.Width) / 128;
             thickness.Top = py * (h - img.Height) / 256;
