@@ -269,26 +269,22 @@ namespace StudyDaYuWen
                 m_oldpath =ComMethod.basePath + "pptfile\\" + M_CourseId + "\\" + m_oldname;
                 if (!string.IsNullOrEmpty(m_oldname) && File.Exists(m_oldpath))
                 {
-                    if (File.Exists(m_oldpath))
+                    if (!Directory.Exists(m_outfilepath))
                     {
+                        Directory.CreateDirectory(m_outfilepath);
+                        FileAttributes attributes = File.GetAttributes(m_outfilepath);
+                        File.SetAttributes(m_outfilepath, attributes | FileAttributes.Hidden);
+                    }
 
-                        if (!Directory.Exists(m_outfilepath))
-                        {
-                            Directory.CreateDirectory(m_outfilepath);
-                            FileAttributes attributes = File.GetAttributes(m_outfilepath);
-                            File.SetAttributes(m_outfilepath, attributes | FileAttributes.Hidden);
-                        }
+                    BackgroundWorker work = new BackgroundWorker();
+                    work.WorkerSupportsCancellation = true;
+                    work.DoWork += new DoWorkEventHandler(openoldppt);
+                    work.RunWorkerAsync();
+                    FrmWait msg = new Common.FrmWait(work);
+                    msg.ShowDialog();
 
-                        BackgroundWorker work = new BackgroundWorker();
-                        work.WorkerSupportsCancellation = true;
-                        work.DoWork += new DoWorkEventHandler(openoldppt);
-                        work.RunWorkerAsync();
-                        FrmWait msg = new Common.FrmWait(work);
-                        msg.ShowDialog();
-
-                        DocumentWindow p = new DocumentWindow(m_oldname, m_outfilepath);
-                        p.ShowDialog();
-                    }                  
+                    DocumentWindow p = new DocumentWindow(m_oldname, m_outfilepath);
+                    p.ShowDialog();
                 }
                 else if (File.Exists(m_infilepath))
                 {                   

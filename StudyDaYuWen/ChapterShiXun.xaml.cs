@@ -356,35 +356,32 @@ namespace StudyDaYuWen
             {
                 if (!string.IsNullOrEmpty(m_oldname) && File.Exists(m_oldpath))
                 {
-                    if (File.Exists(m_oldpath))
+                    if (!Directory.Exists(m_outfilepath))
                     {
-                        if (!Directory.Exists(m_outfilepath))
-                        {
-                            Directory.CreateDirectory(m_outfilepath);
-                            FileAttributes attributes = File.GetAttributes(m_outfilepath);
-                            File.SetAttributes(m_outfilepath, attributes | FileAttributes.Hidden);//隐藏文件
-                        }
-                        BackgroundWorker vedio = new BackgroundWorker();
-                        vedio.WorkerSupportsCancellation = true;
-                        vedio.DoWork += new DoWorkEventHandler(openvedioold);
-                        vedio.RunWorkerAsync();
-                        FrmWait fw = new FrmWait(vedio);
-                        fw.ShowDialog();
-                        string name = m_oldname.Substring(m_oldname.Length - 3, 3).ToUpper();
-                        if (name != "MP4" && name != "SWF")
-                        {
-                            return;
-                        }
-                        if (name == "MP4")
-                        {
-                            frmmp4 mc = new frmmp4(m_outfilepath + m_oldname);
-                            mc.ShowDialog();
-                        }
-                        else if (name == "SWF")
-                        {
-                            FrmSwf fs = new FrmSwf(m_outfilepath + m_oldname);
-                            fs.ShowDialog();
-                        }
+                        Directory.CreateDirectory(m_outfilepath);
+                        FileAttributes attributes = File.GetAttributes(m_outfilepath);
+                        File.SetAttributes(m_outfilepath, attributes | FileAttributes.Hidden);//隐藏文件
+                    }
+                    BackgroundWorker vedio = new BackgroundWorker();
+                    vedio.WorkerSupportsCancellation = true;
+                    vedio.DoWork += new DoWorkEventHandler(openvedioold);
+                    vedio.RunWorkerAsync();
+                    FrmWait fw = new FrmWait(vedio);
+                    fw.ShowDialog();
+                    string name = m_oldname.Substring(m_oldname.Length - 3, 3).ToUpper();
+                    if (name != "MP4" && name != "SWF")
+                    {
+                        return;
+                    }
+                    if (name == "MP4")
+                    {
+                        frmmp4 mc = new frmmp4(m_outfilepath + m_oldname);
+                        mc.ShowDialog();
+                    }
+                    else if (name == "SWF")
+                    {
+                        FrmSwf fs = new FrmSwf(m_outfilepath + m_oldname);
+                        fs.ShowDialog();
                     }
                 }
                 else
